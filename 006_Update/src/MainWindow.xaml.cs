@@ -1,0 +1,232 @@
+using ICSharpCode.SharpZipLib.Zip;
+using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Threading;
+
+namespace Update
+{   // 定义委托
+    public delegate void UpdateControlPropertyDelegate(DependencyProperty dp, object value);
+
+    /// <summary>
+    /// MainWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        /// <summary>
+        /// 目标版本
+        /// </summary>
+        string serverVersion = "";
+        string saveFilePath = Environment.CurrentDirectory + @"/Update/Update.zip";
+
+        UpdateControlPropertyDelegate updatePbDelegate = null;
+        UpdateControlPropertyDelegate updateTxt1Delegate = null;
+        UpdateControlPropertyDelegate updateTxt2Delegate = null;
+        UpdateControlPropertyDelegate updateTxt3Delegate = null;
+        public MainWindow()
+        {
+            InitializeComponent();
+            updatePbDelegate = new UpdateControlPropertyDelegate(progress.SetValue);
+            updateTxt1Delegate = new UpdateControlPropertyDelegate(txt1.SetValue);
+            updateTxt2Delegate = new UpdateControlPropertyDelegate(txt2.SetValue);
+            updateTxt3Delegate = new UpdateControlPropertyDelegate(txt3.SetValue);
+            GetVersion();
+        }
+        void GetVersion()
+        {
+            string url = "http://localhost:55630/Index/GetVersion";  //获取服务器上的文件版本号
+            serverVersion = DownloadString(url);
+        }
+
+        private string DownloadString(string url)
+        {
+            using (var wc = new WebClient())
+            {
+                string temp = wc.DownloadString(url);
+                wc.Dispose();
+                return temp;
+            }
+        }
+
+        /// <summary>
+        /// 下载压缩文件到本机
+        /// </summary>
+        /// <param name="serverImgPath">服务器压缩包全路径</param>
+        /// <returns></returns>
+        private bool DownloadFile(string serverImgPath)
+        {
+            long remoteFileSize = 0;
+            try
+            {
+                WebRequest wrq = WebRequest.Create(serverImgPath);
+                WebResponse wrp = wrq.GetResponse();
+                remoteFileSize = wrp.ContentLength;
+                //文件流
+                Stream stream = wrp.GetResponseStream();
+                StreamReader sr = new StreamReader(stream);
+                //读到这个数组里
+                byte[] date = new byte[remoteFileSize];
+                int resetSize = date.Length;
+                int startSize = 0;
+                //定义ProgressBar控件的最大宽度
+                progress.Maximum = resetSize;
+                int i = 0;
+                while (remoteFileSize > 0)
+                {
+                    i = stream.Read(date, startSize, resetSize);
+                    //如果i==0表示已经读到文件结束了所以停止循环
+                    if (i == 0) break;
+                    startSize += i;
+                    resetSize -= i;
+                    var i1 = startSize / 1024;
+                    var bs = date.Length / 1024;
+                    string txt = $"已下载{ i1}K/{ bs}K";
+                    this.Dispatcher.Invoke(updatePbDelegate, DispatcherPriority.Background, new object[] { ProgressBar.ValueProperty, Convert.ToDouble(startSize) });
+                }
+                //开始写入文件流
+                FileStream fs = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write);
+                //写入
+                fs.Write(date, 0, date.Length);
+                stream.Close(); sr.Close(); fs.Close(); fs.Dispose();
+                return true;
+            }
+
+            catch (Exception e)
+            {
+                this.txt1.Text = "下载失败";
+                this.txt1.Foreground = Brushes.Red;
+                txtErr.Text = e.Message;
+                return false;
+            }
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            btn1.Visibility = Visibility.Hidden;
+            btn2.Visibility = Visibility.Hidden;
+            this.txt1.Foreground = Brushes.White;
+            txtErr.Text = "";
+            bool flag = DownloadFile(System.Configuration.ConfigurationManager.AppSettings["UpdateUrl"]);
+            if (flag == false)
+            {
+                btn1.Visibility = Visibility.Visible;
+                btn2.Visibility = Visibility.Visible;
+            }
+            else
+            {
+
+                txt1.Text = "下载成功";
+                Thread.Sleep(0);
+                txt1.Foreground = Brushes.Green;
+                txt4.Foreground = Brushes.White;
+                txt2.Foreground = Brushes.White;
+
+                flag = DeCompressFile(saveFilePath);
+                if (flag == false)
+                {
+                    txt2.Text = "解压文件失败";
+                    txt2.Foreground = Brushes.Red;
+                    btn1.Visibility = Visibility.Visible;
+                    btn2.Visibility = Visibility.Visible;
+                }
+                else
+                {
+                    txt4.Foreground = Brushes.Green;
+                    txt2.Foreground = Brushes.Green;
+                    txt5.Foreground = Brushes.White;
+                    txt3.Foreground = Brushes.White;
+
+                    flag = MoveFile();
+                }
+
+            }
+        }
+
+        bool MoveFile()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 解压缩文件包
+        /// </summary>
+        /// <param name="zipFilePath">压缩文件位置</param>
+        private bool DeCompressFile(string zipFilePath)
+        {
+            //判断压缩文件是否存在
+            if (!File.Exists(zipFilePath))
+            {
+                txtErr.Text = "压缩文件不存在！";
+                return false;
+            }
+            try
+            {
+                using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFilePath)))
+                {
+                    ZipEntry theEntry;
+                    while ((theEntry = s.GetNextEntry()) != null)
+                    {
+                        string directoryName = Path.GetDirectoryName(theEntry.Name);
+                        string fileName = Path.GetFileName(theEntry.Name);
+                        //生成解压目录
+                        if (directoryName.Length > 0)
+                        {
+                            Directory.CreateDirectory(ResolveEntryPath(Environment.CurrentDirectory, directoryName));
+                        }
+                        if (fileName != String.Empty)
+                        {
+                            //解压文件到指定的目录
+                            using (FileStream streamWriter = File.Create(ResolveEntryPath(Environment.CurrentDirectory, theEntry.Name)))
+                            {
+                                int size = 2048;
+                                byte[] data = new byte[2048];
+                                while (true)
+                                {
+                                    size = s.Read(data, 0, data.Length);
+                                    if (size > 0)
+                                        streamWriter.Write(data, 0, size);
+                                    else
+                                        break;
+                                }
+                            }
+                        }
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                txtErr.Text = ex.Message;
+                return false;
+            }
+        }
+
+        private static string ResolveEntryPath(string baseDir, string entryName)
+        {
+            string root = Path.GetFullPath(string.IsNullOrEmpty(baseDir) ? "." : baseDir)
+                .TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(Path.Combine(root, entryName));
+            if (!(full.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar)
+                .StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                throw new IOException("Zip entry path is outside the target folder: " + entryName);
+            return full;
+        }
+
+        private void Window_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+        private void Button_Click1(object sender, RoutedEventArgs e)
+        {
+            Application.Current.Shutdown();
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Drawing;
+using System.Text.RegularExpressions;
+
+namespace TALDETOR.Utils
+{
+    public static class Converter
+    {
+        public static int ToInt(object obj, int returnValue)
+        {
+            if (obj == null || !int.TryParse(obj.ToString(), out returnValue))
+                return returnValue;
+            else
+                return returnValue;
+        }
+
+        public static float ToFloat(object obj, float returnValue)
+        {
+            if (obj == null || !float.TryParse(obj.ToString(), out returnValue))
+                return returnValue;
+            else
+                return returnValue;
+        }
+
+        public static double ToDouble(object obj, double returnValue = 0)
+        {
+            if (obj == null || !double.TryParse(obj.ToString(), out returnValue))
+                return returnValue;
+            else
+                return returnValue;
+        }
+
+        public static decimal ToDecimal(object obj, decimal returnValue = 0)
+        {
+            if (obj == null || !decimal.TryParse(obj.ToString(), out returnValue))
+                return returnValue;
+            else
+                return returnValue;
+        }
+
+        public static string ToString(object obj, string returnValue = "", int? length = null)
+        {
+            if (obj == null)
+                return returnValue;
+            else
+            {
+                string temp = obj.ToString();
+                if (length == null || temp.Length <= length)
+                    return temp;
+                else
+                    return temp.Substring(0, (int)length);
+            }
+        }
+
+        /// <summary>
+        /// 去utml标记
+        /// </summary>
+        public static string RevmoveHtmlTag(object obj, string returnValue = "", int? length = null)
+        {
+            if (obj == null)
+                return returnValue;
+            else
+            {
+                string temp = Regex.Replace(obj.ToString(), "<[^>]+>", "").Replace("&nbsp;","").Trim();
+                if (length == null || temp.Length <= length)
+                    return temp;
+                else
+                    return temp.Substring(0, (int)length);
+            }
+        }
+
+        public static bool ToBoolean(object obj, bool returnValue = false)
+        {
+            if (obj == null || !bool.TryParse(obj.ToString(), out returnValue))
+                return returnValue;
+            else
+                return returnValue;
+        }
+
+        public static decimal GetIncrement(int places)
+        {
+            switch (places)
+            {
+                case 0:
+                    return 1;
+                case 1:
+                    return 0.1M;
+                case 2:
+                    return 0.01M;
+                case 3:
+                    return 0.001M;
+                case 4:
+                    return 0.0001M;
+                case 5:
+                    return 0.00001M;
+                case 6:
+                    return 0.000001M;
+                case 7:
+                    return 0.0000001M;
+                case 8:
+                    return 0.00000001M;
+                case 9:
+                    return 0.000000001M;
+                case 10:
+                    return 0.0000000001M;
+                default:
+                    return 1;
+            }
+        }
+        public static Color ColorFromHtml(object obj, Color defaultColor)
+        {
+            if (obj == null)
+                return defaultColor;
+            else
+            {
+                try
+                {
+                    return ColorTranslator.FromHtml(obj.ToString());
+                }
+                catch
+                {
+                    return defaultColor;
+                }
+            }
+        }
+        //获取时间戳
+        public static long GetUnixTime()
+        {
+            DateTime temp = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
+            DateTime nowTime = DateTime.Now;
+            long ret = (long)Math.Round((nowTime - temp).TotalMilliseconds, MidpointRounding.AwayFromZero);
+            return ret;
+        }
+
+        // 计算日期差
+        public static string GetYearDiff(object obj)
+        {
+            if (obj == null)
+                return "";
+            DateTime time;
+            if(!DateTime.TryParse(obj.ToString(),out time))
+                return "";
+            else
+                return (DateTime.Now.Year - time.Year).ToString();
+        }
+
+        // 格式化日期
+        public static string FormatDate(object obj, string format)
+        {
+            if (obj == null)
+                return "";
+            DateTime time;
+            if (!DateTime.TryParse(obj.ToString(), out time))
+                return null;
+            else
+                return string.Format(format,time);
+        }
+    }
+}
