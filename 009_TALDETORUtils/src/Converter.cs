@@ -6,36 +6,36 @@ namespace TALDETOR.Utils
 {
     public static class Converter
     {
-        public static int ToInt(object obj, int returnValue)
+        public static int ToInt(this object obj, int returnValue)
         {
-            if (obj == null || !int.TryParse(obj.ToString(), out returnValue))
+            if (obj == null || !int.TryParse(obj.ToString(), out int value))
                 return returnValue;
             else
-                return returnValue;
+                return value;
         }
 
         public static float ToFloat(object obj, float returnValue)
         {
-            if (obj == null || !float.TryParse(obj.ToString(), out returnValue))
+            if (obj == null || !float.TryParse(obj.ToString(), out float value))
                 return returnValue;
             else
-                return returnValue;
+                return value;
         }
 
         public static double ToDouble(object obj, double returnValue = 0)
         {
-            if (obj == null || !double.TryParse(obj.ToString(), out returnValue))
+            if (obj == null || !double.TryParse(obj.ToString(), out double value))
                 return returnValue;
             else
-                return returnValue;
+                return value;
         }
 
         public static decimal ToDecimal(object obj, decimal returnValue = 0)
         {
-            if (obj == null || !decimal.TryParse(obj.ToString(), out returnValue))
+            if (obj == null || !decimal.TryParse(obj.ToString(), out decimal value))
                 return returnValue;
             else
-                return returnValue;
+                return value;
         }
 
         public static string ToString(object obj, string returnValue = "", int? length = null)
@@ -71,10 +71,10 @@ namespace TALDETOR.Utils
 
         public static bool ToBoolean(object obj, bool returnValue = false)
         {
-            if (obj == null || !bool.TryParse(obj.ToString(), out returnValue))
+            if (obj == null || !bool.TryParse(obj.ToString(), out bool value))
                 return returnValue;
             else
-                return returnValue;
+                return value;
         }
 
         public static decimal GetIncrement(int places)

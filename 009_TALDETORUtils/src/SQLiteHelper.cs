@@ -129,6 +129,7 @@ namespace TALDETOR.Utils
                 {
                     SQLiteCommand command = conn.CreateCommand();
                     command.CommandText = commandText;
+                    if (paras != null && paras.Length > 0) command.Parameters.AddRange(paras);
                     using (SQLiteDataAdapter adaper = new SQLiteDataAdapter(command))
                     {
                         DataSet data = new DataSet();

@@ -25,7 +25,9 @@ namespace TALDETOR.Utils
         Disconnect,
         News,
         Ok,
-        Timeout
+        Timeout,
+        Information,
+        CallNextID
     }
 
     public class SoundHelper
