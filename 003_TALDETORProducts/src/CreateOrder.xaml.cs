@@ -1,13 +1,5 @@
 using System.Windows;
-using TALDETOR.Business;
-using TALDETOR.Tools.Common;
-using TALDETOR.Tools.Common.Element;
-using TALDETOR.Tools.Common.Model;
 using System.Windows.Controls;
-using TALDETOR.Authorization;
-using TALDETOR.Products.NasShare;
-using TALDETOR.Products.Tools.PublicClass;
-using NPOI.OpenXmlFormats.Dml.Diagrams;
 namespace TALDETOR.Products
 {
     /// <summary>

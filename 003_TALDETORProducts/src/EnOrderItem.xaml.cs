@@ -775,12 +775,12 @@ namespace TALDETOR.Products
             // is zero.
             if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue && pips1.Value == 0)
             {   // 止盈
-                PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0", PopupStyle.Wrong, "提示");
+                PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0", PopupStyle.Warning, "提示");
                 return;
             }
             if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue && pips2.Value == 0)
             {   // 止损
-                PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Wrong, "提示");
+                PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Warning, "提示");
                 return;
             }
 
@@ -864,8 +864,8 @@ namespace TALDETOR.Products
 
                 if (TALDETOR.Utils.HttpHelper.ExceptionOccur(ev))
                 {
-                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Wrong, "失败");
-                    else PopupManager.ShowDialog("订单创建失败", PopupStyle.Wrong, "失败");
+                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
+                    else PopupManager.ShowDialog("订单创建失败", PopupStyle.Warning, "失败");
 
                     btnOk.IsEnabled = true;
                     return;
@@ -876,22 +876,22 @@ namespace TALDETOR.Products
                 {
                     if (jr.Success == "true")
                     {
-                        if (currentOder != null) PopupManager.ShowDialog("订单修改成功", PopupStyle.Right, "成功");
-                        else PopupManager.ShowDialog("订单创建成功", PopupStyle.Right, "成功");
+                        if (currentOder != null) PopupManager.ShowDialog("订单修改成功", PopupStyle.Success, "成功");
+                        else PopupManager.ShowDialog("订单创建成功", PopupStyle.Success, "成功");
                         // The window is closed only on success, so the user can retry after any
                         // failure.
                         OwnerWindow.Close();
                     }
                     else
                     {
-                        PopupManager.ShowDialog(jr.Message, PopupStyle.Wrong, "失败");
+                        PopupManager.ShowDialog(jr.Message, PopupStyle.Warning, "失败");
                         btnOk.IsEnabled = true;
                     }
                 }
                 else
                 {
-                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Wrong, "失败");
-                    else PopupManager.ShowDialog("订单创建失败！", PopupStyle.Wrong, "失败");
+                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
+                    else PopupManager.ShowDialog("订单创建失败！", PopupStyle.Warning, "失败");
 
                     btnOk.IsEnabled = true;
                 }

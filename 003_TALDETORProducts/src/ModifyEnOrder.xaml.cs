@@ -1,4 +1,3 @@
-using TALDETOR.Accounts;
 using TALDETOR.Controls;
 using TALDETOR.DataModels;
 using TALDETOR.Utils;

@@ -428,11 +428,11 @@ namespace TALDETOR.Products
             // range check when a minimum size is zero.
             if (cb1.IsChecked == true&&pips1.Value==0)
             {
-                PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0", PopupStyle.Alert, "提示");
+                PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0", PopupStyle.Warning, "提示");
             }
             else if (cb2.IsChecked == true && pips2.Value == 0)
             {
-                PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Alert, "提示");
+                PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Warning, "提示");
             }
             else
             {
@@ -484,7 +484,7 @@ namespace TALDETOR.Products
                 {
                     if (HttpHelper.ExceptionOccur(ev))
                     {
-                        PopupManager.ShowDialog("订单修改失败！", PopupStyle.Alert, "失败");
+                        PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
                         btnOk.IsEnabled = true;
                     }
                     else
@@ -500,13 +500,13 @@ namespace TALDETOR.Products
                             }
                             else
                             {
-                                PopupManager.ShowDialog(result.Message, PopupStyle.Alert, "失败");
+                                PopupManager.ShowDialog(result.Message, PopupStyle.Warning, "失败");
                                 btnOk.IsEnabled = true;
                             }
                         }
                         else
                         {
-                            PopupManager.ShowDialog("订单修改失败！", PopupStyle.Alert, "失败");
+                            PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
                             btnOk.IsEnabled = true;
                         }
                     }

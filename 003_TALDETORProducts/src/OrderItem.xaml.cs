@@ -539,11 +539,11 @@ namespace TALDETOR.Products
             // range check.
             if(cb1.IsChecked==true&&pips1.Value==0)
             {
-               TALDETOR.Controls.PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0",PopupStyle.OK,"提示");
+               TALDETOR.Controls.PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0",PopupStyle.Warning,"提示");
             }
             else if(cb2.IsChecked==true&&pips2.Value==0)
             {
-                TALDETOR.Controls.PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.OK, "提示");
+                TALDETOR.Controls.PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Warning, "提示");
             }
             else
             {
@@ -601,7 +601,7 @@ namespace TALDETOR.Products
                     // OwnerWindow.
                     if (HttpHelper.ExceptionOccur(ev))
                     {
-                        TALDETOR.Controls.PopupManager.ShowDialog("订单创建失败", PopupStyle.OK, "失败");
+                        TALDETOR.Controls.PopupManager.ShowDialog("订单创建失败", PopupStyle.Warning, "失败");
                         this.btnOk.IsEnabled = true;
 
                     }
@@ -612,18 +612,18 @@ namespace TALDETOR.Products
                         {
                             if (jsonResult.Success == "true")
                             {
-                                TALDETOR.Controls.PopupManager.ShowDialog("订单创建成功", PopupStyle.Info, "成功");
+                                TALDETOR.Controls.PopupManager.ShowDialog("订单创建成功", PopupStyle.Success, "成功");
                                 OwnerWindow.Close();
                             }
                             else
                             {
-                                TALDETOR.Controls.PopupManager.ShowDialog(jsonResult.Message, PopupStyle.OK, "失败");
+                                TALDETOR.Controls.PopupManager.ShowDialog(jsonResult.Message, PopupStyle.Warning, "失败");
                                 this.btnOk.IsEnabled = true;
                             }
                         }
                         else
                         {
-                            TALDETOR.Controls.PopupManager.ShowDialog("订单创建失败！", PopupStyle.OK, "失败");
+                            TALDETOR.Controls.PopupManager.ShowDialog("订单创建失败！", PopupStyle.Warning, "失败");
                             this.btnOk.IsEnabled = true;
                         }
 

@@ -296,7 +296,7 @@ namespace TALDETOR.Products
                     string tempPath = Environment.CurrentDirectory + "/Templates/report" + orderType + ".xlsx";
                     if (!File.Exists(tempPath))
                     {
-                        PopupManager.ShowDialog("导出失败：数据导出模板丢失或已删除！", PopupStyle.Error, "失败");
+                        PopupManager.ShowDialog("导出失败：数据导出模板丢失或已删除！", PopupStyle.Warning, "失败");
                         btnOk.IsEnabled = true;
                         return;
                     }
@@ -541,7 +541,7 @@ namespace TALDETOR.Products
                 }
                 catch (Exception ex)
                 {
-                    PopupManager.ShowDialog("导出失败：" + ex.Message, PopupStyle.Error, "失败");
+                    PopupManager.ShowDialog("导出失败：" + ex.Message, PopupStyle.Warning, "失败");
                     btnOk.IsEnabled = true;
                 }
                 #endregion

@@ -636,7 +636,7 @@ namespace TALDETOR.Products
             if (UIElements.StockPanel == null) return;
             if (StockList.Count >= Config.MaxChartCount)
             {
-                PopupManager.ShowDialog("当前图表数已达到最大数目：" + Config.MaxChartCount + "个", PopupStyle.ONLY_OK, "提示");
+                PopupManager.ShowDialog("当前图表数已达到最大数目：" + Config.MaxChartCount + "个", PopupStyle.Information, "提示");
                 return;
             }
             foreach (StockPage item in StockList)

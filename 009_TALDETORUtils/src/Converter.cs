@@ -6,7 +6,7 @@ namespace TALDETOR.Utils
 {
     public static class Converter
     {
-        public static int ToInt(this object obj, int returnValue)
+        public static int ToInt(this object obj, int returnValue = 0)
         {
             if (obj == null || !int.TryParse(obj.ToString(), out int value))
                 return returnValue;
@@ -14,7 +14,7 @@ namespace TALDETOR.Utils
                 return value;
         }
 
-        public static float ToFloat(object obj, float returnValue)
+        public static float ToFloat(object obj, float returnValue = 0)
         {
             if (obj == null || !float.TryParse(obj.ToString(), out float value))
                 return returnValue;
