@@ -74,7 +74,7 @@ namespace TALDETOR.Orders
             {
                 if (HttpHelper.ExceptionOccur(ev))
                 {
-                    PopupManager.ShowDialog("平仓失败", PopupStyle.Error, "失败");
+                    PopupManager.ShowDialog("平仓失败", PopupStyle.Warning, "失败");
                     btnOk.Visibility = System.Windows.Visibility.Visible;
                     return;
                 }
@@ -90,7 +90,7 @@ namespace TALDETOR.Orders
                 }
                 else
                 {
-                    PopupManager.ShowDialog(jr != null ? jr.Message : "平仓失败", PopupStyle.Error, "失败");
+                    PopupManager.ShowDialog(jr != null ? jr.Message : "平仓失败", PopupStyle.Warning, "失败");
                     btnOk.Visibility = System.Windows.Visibility.Visible;
                 }
             });

@@ -374,7 +374,7 @@ namespace TALDETOR.Orders
                     {
                         if (HttpHelper.ExceptionOccur(ev))
                         {
-                            PopupManager.ShowDialog("删除失败！", PopupStyle.Error, "失败");
+                            PopupManager.ShowDialog("删除失败！", PopupStyle.Warning, "失败");
                             return;
                         }
                         var jr = JsonHelper.DeserializeResult(ev.Result);
@@ -388,12 +388,12 @@ namespace TALDETOR.Orders
                             }
                             else
                             {
-                                PopupManager.ShowDialog(jr.Message, PopupStyle.Error, "失败");
+                                PopupManager.ShowDialog(jr.Message, PopupStyle.Warning, "失败");
                             }
                         }
                         else
                         {
-                            PopupManager.ShowDialog("删除失败！", PopupStyle.Error, "失败");
+                            PopupManager.ShowDialog("删除失败！", PopupStyle.Warning, "失败");
                         }
                     });
                 }

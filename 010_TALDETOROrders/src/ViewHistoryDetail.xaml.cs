@@ -1,6 +1,5 @@
 /*
- * Window shown for a single history order; both constructors only load its content from XAML
- * through InitializeComponent.
+ * Window shown for a single history order; the order it is given is the data its XAML binds.
  */
 using TALDETOR.DataModels;
 using TALDETOR.Products;
@@ -22,6 +21,7 @@ namespace TALDETOR.Orders {
         /// </summary>
         public ViewHistoryDetail(OrderInfo order, bool trade = true) {
             InitializeComponent();
+            DataContext = order;
         }
     }
 }

@@ -354,7 +354,7 @@ namespace TALDETOR.Orders
             // The TextBlock's Tag is bound to OrderID; string.Concat turns it into text, and a
             // null Tag into an empty string that matches no row.
             string orderId = string.Concat((sender as TextBlock).Tag);
-            OrderInfo order = this.dataList.Where(p => p.OrderID == orderId).FirstOrDefault();
+            OrderInfo order = this.dataList.Where(o => o.OrderID == orderId).FirstOrDefault();
             if (order == null) return;
             // ProductID must parse as an integer here, and nothing opens if no product in
             // DataProvider.ProductList has that ID.
