@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using TALDETOR.Utils;
+using Xunit;
+
+namespace TALDETOR.Tests
+{
+    // The client's own request code (HttpHelper, JsonHelper, UserInfoProvider) against the stand-in server.
+    public class ServerTests : IDisposable
+    {
+        private readonly TradingServer.Server server = new TradingServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
+
+        public ServerTests()
+        {
+            server.Start(0);
+            HttpHelper.SetUrl("127.0.0.1", server.Port);
+            UserInfoProvider.User.Token = "";
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private static JsonResult Ask(params string[] pairs)
+        {
+            var paras = new NameValueCollection();
+            for (int i = 0; i < pairs.Length; i += 2)
+                paras.Add(pairs[i], pairs[i + 1]);
+            return JsonHelper.DeserializeResult(HttpHelper.DownloadString(paras));
+        }
+
+        private static void Login(string password)
+        {
+            JsonResult result = Ask("RequestType", "login", "account", "demo", "password", password);
+            Assert.Equal("true", result.Success);
+            UserInfoProvider.User.Token = result.Token;
+        }
+
+        [Fact]
+        public void LoginGivesATokenThatTheUserInfoPollIsAcceptedWith()
+        {
+            Assert.True(HttpHelper.TestNetwork("127.0.0.1", server.Port));
+            Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
+            Assert.Equal("false", Ask("RequestType", "login", "account", "demo", "password", "wrong").Success);
+            Login("demo123");
+            for (int i = 0; i < 50 && UserInfoProvider.User.Name != "Demo"; i++)
+                Thread.Sleep(100);
+            Assert.Equal("Demo", UserInfoProvider.User.Name);
+            Assert.Equal("Green", UserInfoProvider.User.Field1);
+            Assert.Equal("true", Ask("RequestType", "logout").Success);
+            Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
+        }
+
+        [Fact]
+        public void AnOrderOpensThenClosesIntoTheHistoryAndTheBalance()
+        {
+            Login("demo123");
+            JToken gold = Ask("RequestType", "getproducts").Content["content"].First(p => p["ProductCode"] + "" == "XAUUSD");
+            Assert.Contains(".", gold["Buy"] + "");
+            Assert.Equal("false", Ask("RequestType", "createorder", "pid", "1", "deal", "true", "ordercount", "1000", "ordertype", "1").Success);
+            Assert.Equal("true", Ask("RequestType", "createorder", "pid", "1", "deal", "true", "ordercount", "1", "openprice", gold["Buy"] + "", "ordertype", "1").Success);
+            Assert.Equal("true", Ask("RequestType", "createorder", "pid", "1", "deal", "false", "ordercount", "1", "openprice", "9999", "ordertype", "0", "EntrustType", "0").Success);
+
+            JToken open = Ask("RequestType", "orderinfo", "orderType", "1").Content["content"].Single();
+            JToken pending = Ask("RequestType", "orderinfo", "orderType", "2").Content["content"].Single();
+            Assert.Equal("true", Ask("RequestType", "DelOrder", "OrderId", pending["OrderID"] + "").Success);
+            Assert.Empty(Ask("RequestType", "orderinfo", "orderType", "2").Content["content"]);
+
+            Assert.Equal("true", Ask("RequestType", "closeorder", "OrderId", open["OrderID"] + "", "ClosePrice", open["LastClose"] + "").Success);
+            Assert.Empty(Ask("RequestType", "orderinfo", "orderType", "1").Content["content"]);
+            JToken closed = Ask("RequestType", "orderinfo", "orderType", "3").Content["content"].Single();
+            Assert.Equal(open["OrderNum"] + "", closed["OrderNum"] + "");
+            decimal balance = Converter.ToDecimal(Ask("RequestType", "getuserinfo").Content["AccountMoney"] + "", 0);
+            Assert.Equal(100000m + Converter.ToDecimal(closed["NetProfit"] + "", 0), balance);
+        }
+
+        [Fact]
+        public void NewsAndChartBarsComeFromTheServer()
+        {
+            Login("demo123");
+            JToken news = Ask("RequestType", "getnewsbytype", "typeid", "1").Content.First();
+            Assert.NotEmpty(Ask("RequestType", "getnewsinfobyid", "id", news["ID"] + "").Content["Info"] + "");
+            JToken chart = Ask("RequestType", "getdatalist", "id", "1", "product", "XAUUSD", "interval", "01HOUR").Content;
+            JArray bars = (JArray)chart["content"];
+            Assert.Equal(TimeSpan.FromHours(1), DateTime.Parse(bars[2]["datetime"] + "") - DateTime.Parse(bars[1]["datetime"] + ""));
+            string last = DateTime.Parse(bars.Last["datetime"] + "").ToString("yyyyMMddHHmm00");
+            Assert.Single(Ask("RequestType", "getdatalist", "id", "1", "interval", "01HOUR", "lastdate", last).Content["content"]);
+        }
+    }
+}
