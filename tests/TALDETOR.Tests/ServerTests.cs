@@ -57,6 +57,16 @@ namespace TALDETOR.Tests
         }
 
         [Fact]
+        public void ModifyPwdChangesThePasswordThatTheNextLoginNeeds()
+        {
+            Login("demo123");
+            Assert.Equal("false", Ask("RequestType", "modifypwd", "oldpwd", "wrong", "newpwd", "new456").Success);
+            Assert.Equal("true", Ask("RequestType", "modifypwd", "oldpwd", "demo123", "newpwd", "new456").Success);
+            Assert.Equal("false", Ask("RequestType", "login", "account", "demo", "password", "demo123").Success);
+            Login("new456");
+        }
+
+        [Fact]
         public void AnOrderOpensThenClosesIntoTheHistoryAndTheBalance()
         {
             Login("demo123");

@@ -1,3 +1,4 @@
+using System;
 using System.Data.SQLite;
 using System.IO;
 using TALDETOR.Utils;
@@ -43,7 +44,9 @@ namespace TALDETOR.Tests
         {
             TestData.Enter();
             SQLiteConnection.CreateFile("sdata");
-            SQLiteHelper.ExecuteNonQuery("create table ServerList(ID integer primary key, Name text, IP text, Port integer);", null);
+            // The schema that the client's build writes into ./sdata.
+            SQLiteHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../004_ET6Project/src/sdata.sql")), null);
+            Assert.Equal("1.0", SQLiteHelper.ExecuteScalar("select Version from systeminfo limit 1;", null) + "");
             int added = SQLiteHelper.ExecuteTransactNonQuery("insert into ServerList(Name, IP, Port) values(@name, @ip, @port);",
                 new[] { new SQLiteParameter("@name", "本机"), new SQLiteParameter("@ip", "127.0.0.1"), new SQLiteParameter("@port", 8765) });
             Assert.Equal(1, added);
