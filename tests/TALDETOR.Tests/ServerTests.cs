@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using TALDETOR.Utils;
@@ -54,6 +55,20 @@ namespace TALDETOR.Tests
             Assert.Equal("Green", UserInfoProvider.User.Field1);
             Assert.Equal("true", Ask("RequestType", "logout").Success);
             Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
+        }
+
+        [Fact]
+        public void TheUpdaterGetsTheVersionAndTheZipAtTheUrlsMainPageBuilds()
+        {
+            var svr = new TALDETOR.DataModels.ServerInfo { IP = "127.0.0.1", Port = server.Port };
+            using (var client = new WebClient())
+            {
+                JObject jr = JObject.Parse(client.DownloadString(string.Format("http://{0}:{1}/Service/Index?RequestType=Version", svr.IP, svr.Port)));
+                Assert.Equal("1.0", $"{jr["content"]["Version2"]}");
+                byte[] zip = client.DownloadData(string.Format("http://{0}:{1}/Update/Update_TALDETOR.zip", svr.IP, svr.Port));
+                using (var s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(new MemoryStream(zip)))
+                    Assert.Equal("readme.txt", s.GetNextEntry().Name);
+            }
         }
 
         [Fact]
