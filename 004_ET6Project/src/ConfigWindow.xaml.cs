@@ -17,7 +17,6 @@ namespace ET6Project
         public ConfigWindow()
         {
             InitializeComponent();
-            HttpHelper.GetServerList();
             if (HttpHelper.ServerList != null)
                 foreach (ServerInfo server in HttpHelper.ServerList)
                     servers.Add(server);
@@ -31,7 +30,6 @@ namespace ET6Project
             foreach (ServerInfo server in servers.Where(s => !string.IsNullOrEmpty(s.IP) && s.Port > 0))
                 SQLiteHelper.ExecuteNonQuery("insert into ServerList(Name, IP, Port) values(@Name, @IP, @Port);",
                     new[] { new SQLiteParameter("@Name", server.Name), new SQLiteParameter("@IP", server.IP), new SQLiteParameter("@Port", server.Port) });
-            HttpHelper.GetServerList();
             DialogResult = true;
         }
     }
