@@ -188,7 +188,7 @@ namespace TALDETOR.Utils
             StringBuilder params1 = new StringBuilder();
             foreach (string key in collection.AllKeys)
             {
-                params1.AppendFormat("&{0}={1}", key, collection[key]);
+                params1.AppendFormat("&{0}={1}", key, HttpUtility.UrlEncode(collection[key]));
             }
             return params1.ToString();
         }

@@ -313,20 +313,16 @@ namespace TradingServer
         JObject OrderInfo(Account user, NameValueCollection q)
         {
             string type = q["orderType"];
-            if (type == "3")
-            {
-                DateTime start, end;
-                var list = history.Where(o => o.Owner == user).OrderByDescending(o => o.CloseTime).ToList();
-                if (DateTime.TryParse(q["startdate"], out start) && DateTime.TryParse(q["enddate"], out end))
-                    list = list.Where(o => o.CloseTime >= start.Date && o.CloseTime <= end).ToList();
-                int all = list.Count, size, page;
-                if (int.TryParse(q["pagesize"], out size) && int.TryParse(q["pagenum"], out page) && size > 0)
-                    list = list.Skip(Math.Max(page - 1, 0) * size).Take(size).ToList();
-                return Result(true, "", new JObject { ["allnum"] = all, ["content"] = new JArray(list.Select(o => OrderJson(o, true))) });
-            }
-            bool pending = type == "2";
-            var current = orders.Where(o => o.Owner == user && o.Pending == pending).ToList();
-            return Result(true, "", new JObject { ["allnum"] = current.Count, ["content"] = new JArray(current.Select(o => OrderJson(o, false))) });
+            bool closed = type == "3", pending = type == "2";
+            var list = closed ? history.Where(o => o.Owner == user).OrderByDescending(o => o.CloseTime).ToList() : orders.Where(o => o.Owner == user && o.Pending == pending).ToList();
+            Func<Order, DateTime> time = o => closed ? o.CloseTime : o.OpenTime;
+            DateTime start, end;
+            if (DateTime.TryParse(q["startdate"], out start) && DateTime.TryParse(q["enddate"], out end))
+                list = list.Where(o => time(o) >= start.Date && time(o) <= end).ToList();
+            int all = list.Count, size, page;
+            if (int.TryParse(q["pagesize"], out size) && int.TryParse(q["pagenum"], out page) && size > 0)
+                list = list.Skip(Math.Max(page - 1, 0) * size).Take(size).ToList();
+            return Result(true, "", new JObject { ["allnum"] = all, ["content"] = new JArray(list.Select(o => OrderJson(o, closed))) });
         }
 
         static decimal Number(string text)
@@ -369,6 +365,10 @@ namespace TradingServer
                 if (Number(q["ordercount"]) > 0) order.Count = Number(q["ordercount"]);
                 if (Number(q["openprice"]) > 0) order.OpenPrice = Number(q["openprice"]);
                 if (q["EntrustType"] != null) order.EntrustType = q["EntrustType"] == "1" ? "1" : "0";
+                if (q["deal"] != null) order.Buy = q["deal"].ToLower() == "true";
+                order.Product = FindProduct(q["pid"]) ?? order.Product;
+                DateTime deadline;
+                if (DateTime.TryParse(q["opentime"], out deadline) && deadline > DateTime.Now) order.Deadline = deadline;
             }
             return Result(true, "修改成功");
         }
@@ -454,7 +454,7 @@ namespace TradingServer
             DateTime since;
             bool incremental = DateTime.TryParseExact(q["lastdate"], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since);
             for (int i = Math.Max(0, bars.Count - 300); i < bars.Count; i++)
-                if (!incremental || bars[i].Time >= since)
+                if (!incremental || bars[i].Time > since)
                     items.Add(new JObject
                     {
                         ["datetime"] = bars[i].Time.ToString(TimeFormat), ["open"] = p.Text(bars[i].Open), ["high"] = p.Text(bars[i].High), ["low"] = p.Text(bars[i].Low),

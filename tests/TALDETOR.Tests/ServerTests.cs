@@ -75,10 +75,10 @@ namespace TALDETOR.Tests
         public void ModifyPwdChangesThePasswordThatTheNextLoginNeeds()
         {
             Login("demo123");
-            Assert.Equal("false", Ask("RequestType", "modifypwd", "oldpwd", "wrong", "newpwd", "new456").Success);
-            Assert.Equal("true", Ask("RequestType", "modifypwd", "oldpwd", "demo123", "newpwd", "new456").Success);
+            Assert.Equal("false", Ask("RequestType", "modifypwd", "oldpwd", "wrong", "newpwd", "n#w&456").Success);
+            Assert.Equal("true", Ask("RequestType", "modifypwd", "oldpwd", "demo123", "newpwd", "n#w&456").Success);
             Assert.Equal("false", Ask("RequestType", "login", "account", "demo", "password", "demo123").Success);
-            Login("new456");
+            Login("n#w&456");
         }
 
         [Fact]
@@ -105,6 +105,21 @@ namespace TALDETOR.Tests
         }
 
         [Fact]
+        public void AnEntrustEditTakesEveryFieldAndOrderListsPage()
+        {
+            Login("demo123");
+            for (int i = 0; i < 3; i++)
+                Ask("RequestType", "createorder", "pid", "1", "deal", "true", "ordercount", "1", "openprice", "1", "ordertype", "0", "EntrustType", "0");
+            JToken page = Ask("RequestType", "orderinfo", "orderType", "2", "pagesize", "2", "pagenum", "2").Content;
+            Assert.Equal(3, (int)page["allnum"]);
+            JToken order = page["content"].Single();
+            Assert.Equal("true", Ask("RequestType", "editorder", "OrderId", order["OrderID"] + "", "pid", "1", "deal", "false", "ordercount", "2", "openprice", "9999", "EntrustType", "0").Success);
+            JToken edited = Ask("RequestType", "orderinfo", "orderType", "2").Content["content"].Single(o => o["OrderID"] + "" == order["OrderID"] + "");
+            Assert.Equal("false", edited["Deal"] + "");
+            Assert.Equal(2m, (decimal)edited["OrderCount"]);
+        }
+
+        [Fact]
         public void NewsAndChartBarsComeFromTheServer()
         {
             Login("demo123");
@@ -113,8 +128,9 @@ namespace TALDETOR.Tests
             JToken chart = Ask("RequestType", "getdatalist", "id", "1", "product", "XAUUSD", "interval", "01HOUR").Content;
             JArray bars = (JArray)chart["content"];
             Assert.Equal(TimeSpan.FromHours(1), DateTime.Parse(bars[2]["datetime"] + "") - DateTime.Parse(bars[1]["datetime"] + ""));
-            string last = DateTime.Parse(bars.Last["datetime"] + "").ToString("yyyyMMddHHmm00");
-            Assert.Single(Ask("RequestType", "getdatalist", "id", "1", "interval", "01HOUR", "lastdate", last).Content["content"]);
+            // As StockPage polls: lastdate is the last cached bar, and every bar after it comes back.
+            string held = DateTime.Parse(bars[bars.Count - 2]["datetime"] + "").ToString("yyyyMMddHHmm00");
+            Assert.Equal(bars.Last["datetime"], Ask("RequestType", "getdatalist", "id", "1", "interval", "01HOUR", "lastdate", held).Content["content"].Single()["datetime"]);
         }
     }
 }
