@@ -21,6 +21,14 @@ namespace ET6Project
             Closed += (s, e) => { if (DialogResult != true) Application.Current.Shutdown(); };
         }
 
+        private void btnConfig_Click(object sender, RoutedEventArgs e)
+        {
+            new ConfigWindow { Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner }.ShowDialog();
+            HttpHelper.GetServerList();
+            cbServer.ItemsSource = HttpHelper.ServerList;
+            cbServer.SelectedItem = HttpHelper.ServerList.FirstOrDefault();
+        }
+
         private void btnLogin_Click(object sender, RoutedEventArgs e)
         {
             ServerInfo server = cbServer.SelectedItem as ServerInfo;
@@ -40,6 +48,8 @@ namespace ET6Project
             UserInfoProvider.User.Account = txtAccount.Text;
             UserInfoProvider.User.Pwd = txtPwd.Password;
             UserInfoProvider.User.Token = jr.Token;
+            // MainWindow shows the funds menu by the account type before the first user info poll.
+            UserInfoProvider.User.AccountType = jr.Content?["AccountType"] + "";
             DialogResult = true;
         }
     }

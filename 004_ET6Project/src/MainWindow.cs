@@ -588,12 +588,12 @@ namespace ET6Project
             try
             {
                 string url = "http://" + HttpHelper.IpAddr + ":886/Index/Login";
-                Process.Start("iexplore.exe", url);
+                new Cash(url) { Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner }.ShowDialog();
             }
             catch (Exception)
             {
-                // Process.Start throws when iexplore.exe cannot be started. That case is reported
-                // here instead of crashing.
+                // The funds page's browser control throws when the system's browser component
+                // cannot be started. That case is reported here instead of crashing.
                 MessageBox.Show("请求您的IE浏览器失败，请检查您的操作系统！", "提示");
             }
 		}

@@ -3,7 +3,9 @@
  * http://127.0.0.1:PORT/Service/Index?RequestType=...&Token=... with the JSON envelope that
  * TALDETOR.Utils.JsonHelper reads (success, msg, token, content), keeps accounts, tokens, moving
  * prices and orders in memory (seeded from seed.json), and serves /Update/Update_TALDETOR.zip
- * zipped from the update folder beside it. Usage: TradingServer.exe [port] [seed.json].
+ * zipped from the update folder beside it. It also stands in for the server's web funds pages: on
+ * port 886 (and its own port) /Index/Login is a plain page that shows the balance of an account
+ * given on it. Usage: TradingServer.exe [port] [seed.json].
  */
 using System;
 using System.Collections.Generic;
@@ -80,12 +82,12 @@ namespace TradingServer
         public static void Main(string[] args)
         {
             var server = new Server(args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
-            server.Start(args.Length > 0 ? int.Parse(args[0]) : 0);
+            server.Start(args.Length > 0 ? int.Parse(args[0]) : 0, 886);
             Console.WriteLine("Trading server listening on http://127.0.0.1:{0}/Service/Index  (Ctrl+C stops it)", server.Port);
             Thread.Sleep(Timeout.Infinite);
         }
 
-        public void Start(int port)
+        public void Start(int port, int fundsPort = 0)
         {
             if (port == 0)
             {
@@ -95,6 +97,7 @@ namespace TradingServer
             Port = port;
             listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            if (fundsPort > 0) listener.Prefixes.Add("http://127.0.0.1:" + fundsPort + "/");
             listener.Start();
             ticker = new Timer(s => Tick(), null, 1000, 1000);
             new Thread(Listen) { IsBackground = true }.Start();
@@ -134,6 +137,11 @@ namespace TradingServer
                     body = Encoding.UTF8.GetBytes(answer.ToString(Formatting.None));
                     context.Response.ContentType = "application/json; charset=utf-8";
                 }
+                else if (path.Equals("/Index/Login", StringComparison.OrdinalIgnoreCase))
+                {
+                    lock (sync) body = Encoding.UTF8.GetBytes(FundsPage(context.Request.QueryString));
+                    context.Response.ContentType = "text/html; charset=utf-8";
+                }
                 else
                 {
                     context.Response.StatusCode = 404;
@@ -164,6 +172,20 @@ namespace TradingServer
             }
         }
 
+        string FundsPage(NameValueCollection q)
+        {
+            string shown = "";
+            if (q["account"] != null)
+            {
+                var found = accounts.FirstOrDefault(a => a.Login == q["account"] && a.Password == q["password"]);
+                shown = found == null ? "<p>账号或密码错误</p>" : string.Format("<p>{0}（{1}）账户余额：{2}</p>", WebUtility.HtmlEncode(found.Name), WebUtility.HtmlEncode(found.Login), Round(found.Money));
+            }
+            return "<html><head><meta charset=\"utf-8\"><title>出入金</title></head><body>" +
+                "<p>这是测试用交易服务器（stubs/TradingServer）的资金页面替身：只显示账户余额，不办理出入金。</p>" +
+                "<form method=\"get\" action=\"/Index/Login\">账号 <input name=\"account\"> 密码 <input name=\"password\" type=\"password\"> <input type=\"submit\" value=\"登录\"></form>" +
+                shown + "</body></html>";
+        }
+
         static JObject Result(bool success, string msg, JToken content = null, string token = "")
         {
             return new JObject { ["success"] = success ? "true" : "false", ["msg"] = msg, ["token"] = token, ["content"] = content };
@@ -181,7 +203,7 @@ namespace TradingServer
                 string token = Guid.NewGuid().ToString("N");
                 tokens[token] = found;
                 found.LastLogin = DateTime.Now;
-                return Result(true, "", new JObject { ["Account"] = found.Login, ["Name"] = found.Name }, token);
+                return Result(true, "", new JObject { ["Account"] = found.Login, ["Name"] = found.Name, ["AccountType"] = found.AccountType }, token);
             }
             Account user;
             if (!tokens.TryGetValue(q["Token"] + "", out user)) return Result(false, "未登录或登录已失效");

@@ -72,6 +72,18 @@ namespace TALDETOR.Tests
         }
 
         [Fact]
+        public void TheFundsPageShowsTheBalanceOfTheAccountGivenOnIt()
+        {
+            using (var client = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                string url = "http://127.0.0.1:" + server.Port + "/Index/Login";
+                Assert.Contains("<form", client.DownloadString(url));
+                Assert.Contains("50000", client.DownloadString(url + "?account=real&password=real123"));
+                Assert.DoesNotContain("50000", client.DownloadString(url + "?account=real&password=wrong"));
+            }
+        }
+
+        [Fact]
         public void ModifyPwdChangesThePasswordThatTheNextLoginNeeds()
         {
             Login("demo123");
