@@ -144,12 +144,6 @@ namespace TALDETOR.Products
             // are assigned after it.
             SetNumber();   
 
-            volume.Value = Converter.ToDecimal(order.OrderCount, (decimal)user.MinVolume);
-            // priceMinValue was just set by SetNumber and is used as the fallback when OpenPrice
-            // cannot be converted.
-            price.Value = Converter.ToDecimal(order.OpenPrice, priceMinValue);
-            
-           
             // Maps the order's direction and entry kind back to cbType; setting SelectedIndex
             // reruns SetNumber, so the limits follow the restored type.
             if (order.Deal == "买")
@@ -174,6 +168,11 @@ namespace TALDETOR.Products
                     cbType.SelectedIndex = 0;
                 }
              }
+
+            volume.Value = Converter.ToDecimal(order.OrderCount, (decimal)user.MinVolume);
+            // priceMinValue was just set by SetNumber and is used as the fallback when OpenPrice
+            // cannot be converted.
+            price.Value = Converter.ToDecimal(order.OpenPrice, priceMinValue);
 
             // A zero or unparsable offset is treated as "not set" and leaves the checkbox clear.
             decimal profit = Converter.ToDecimal(order.Profit, 0.0M);

@@ -120,7 +120,7 @@ namespace TALDETOR.News
                 {
                     return;
                 }
-                ViewDetail vd = new ViewDetail(grid1.SelectedIndex, newsList);
+                ViewDetail vd = new ViewDetail(grid1.SelectedIndex, newsList, 1);
                 vd.Owner = Application.Current.MainWindow;
                 vd.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 vd.ShowDialog();

@@ -1,7 +1,7 @@
 /*
  * Stand-in for NumericUpDown of TAlex.WPF.Controls, which no registry here serves: a text box
- * with up and down buttons. Value stays within Minimum..Maximum and steps by Increment; ContentText
- * holds text typed but not yet committed, and is empty otherwise.
+ * with up and down buttons. Value keeps what it is given within Minimum..Maximum and steps by
+ * Increment; it is shown with the current DecimalPlaces, and ContentText is the text the control shows.
  */
 using System;
 using System.Windows;
@@ -20,7 +20,7 @@ namespace TAlex.WPF.Controls
         public event RoutedPropertyChangedEventHandler<decimal> ValueChanged;
 
         public decimal Increment { get; set; } = 1;
-        public string ContentText { get; private set; } = "";
+        public string ContentText { get { return text.Text; } }
 
         public NumericUpDown()
         {
@@ -31,7 +31,6 @@ namespace TAlex.WPF.Controls
             var buttons = new UniformGrid { Rows = 2, Children = { up, down } };
             DockPanel.SetDock(buttons, Dock.Right);
             Content = new DockPanel { Children = { buttons, text } };
-            text.TextChanged += (s, e) => ContentText = text.Text == Format() ? "" : text.Text;
             text.LostFocus += (s, e) => Commit();
             text.KeyDown += (s, e) => { if (e.Key == Key.Enter) Commit(); };
             ShowValue();
@@ -43,7 +42,7 @@ namespace TAlex.WPF.Controls
             set
             {
                 decimal old = this.value;
-                this.value = Math.Round(Math.Min(Math.Max(value, minimum), maximum), decimalPlaces);
+                this.value = Math.Min(Math.Max(value, minimum), maximum);
                 ShowValue();
                 if (old != this.value && ValueChanged != null)
                     ValueChanged(this, new RoutedPropertyChangedEventArgs<decimal>(old, this.value));
@@ -65,7 +64,7 @@ namespace TAlex.WPF.Controls
         public int DecimalPlaces
         {
             get { return decimalPlaces; }
-            set { decimalPlaces = value; Value = this.value; ShowValue(); }
+            set { decimalPlaces = value; ShowValue(); }
         }
 
         private void Step(decimal by)
@@ -77,7 +76,7 @@ namespace TAlex.WPF.Controls
         private void Commit()
         {
             decimal typed;
-            if (ContentText != "" && decimal.TryParse(ContentText, out typed))
+            if (text.Text != Format() && decimal.TryParse(text.Text, out typed))
                 Value = typed;
             ShowValue();
         }
@@ -90,7 +89,6 @@ namespace TAlex.WPF.Controls
         private void ShowValue()
         {
             text.Text = Format();
-            ContentText = "";
         }
     }
 }
