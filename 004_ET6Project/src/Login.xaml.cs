@@ -15,8 +15,7 @@ namespace ET6Project
         public Login()
         {
             InitializeComponent();
-            cbServer.ItemsSource = HttpHelper.ServerList;
-            cbServer.SelectedItem = HttpHelper.ServerList.FirstOrDefault(s => s.IP == HttpHelper.IpAddr) ?? HttpHelper.ServerList.FirstOrDefault();
+            ShowServers();
             // Without a good login nothing else opens, so the program ends here.
             Closed += (s, e) => { if (DialogResult != true) Application.Current.Shutdown(); };
         }
@@ -25,8 +24,13 @@ namespace ET6Project
         {
             new ConfigWindow { Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner }.ShowDialog();
             HttpHelper.GetServerList();
+            ShowServers();
+        }
+
+        private void ShowServers()
+        {
             cbServer.ItemsSource = HttpHelper.ServerList;
-            cbServer.SelectedItem = HttpHelper.ServerList.FirstOrDefault();
+            cbServer.SelectedItem = HttpHelper.ServerList.FirstOrDefault(s => s.IP == HttpHelper.IpAddr) ?? HttpHelper.ServerList.FirstOrDefault();
         }
 
         private void btnLogin_Click(object sender, RoutedEventArgs e)

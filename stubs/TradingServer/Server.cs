@@ -177,7 +177,7 @@ namespace TradingServer
             string shown = "";
             if (q["account"] != null)
             {
-                var found = accounts.FirstOrDefault(a => a.Login == q["account"] && a.Password == q["password"]);
+                var found = FindAccount(q);
                 shown = found == null ? "<p>账号或密码错误</p>" : string.Format("<p>{0}（{1}）账户余额：{2}</p>", WebUtility.HtmlEncode(found.Name), WebUtility.HtmlEncode(found.Login), Round(found.Money));
             }
             return "<html><head><meta charset=\"utf-8\"><title>出入金</title></head><body>" +
@@ -198,7 +198,7 @@ namespace TradingServer
             if (type == "testping") return Result(true, "");
             if (type == "login")
             {
-                var found = accounts.FirstOrDefault(a => a.Login == q["account"] && a.Password == q["password"]);
+                var found = FindAccount(q);
                 if (found == null) return Result(false, "账号或密码错误");
                 string token = Guid.NewGuid().ToString("N");
                 tokens[token] = found;
@@ -247,6 +247,11 @@ namespace TradingServer
         {
             var item = seed[list].FirstOrDefault(n => n["ID"] + "" == id);
             return item == null ? Result(false, "不存在") : Result(true, "", new JObject { [field] = item[field] });
+        }
+
+        Account FindAccount(NameValueCollection q)
+        {
+            return accounts.FirstOrDefault(a => a.Login == q["account"] && a.Password == q["password"]);
         }
 
         Product FindProduct(string id)
