@@ -600,7 +600,7 @@ namespace ET6Project
 
 		private void report_Click(object sender, RoutedEventArgs e)
 		{
-			// The Tag is "1" for the daily report and "2" for the monthly report. A non-numeric
+			// The Tag is "1" for the daily report and "3" for the monthly report. A non-numeric
 			// Tag throws FormatException.
 			int reportType = int.Parse((sender as MenuItem).Tag.ToString().Trim());
 			ReportWindow dialog = new ReportWindow(reportType);

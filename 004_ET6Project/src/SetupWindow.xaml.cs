@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using TALDETOR.Products;
 using TALDETOR.Utils;
 
 namespace ET6Project
@@ -18,6 +19,7 @@ namespace ET6Project
         {
             var main = new MainWindow();
             main.LoadMoudules();
+            StockPage.AddStock();
             if (Config.ShowAnnounceOnSetup)
                 main.tabOrders.SelectedIndex = main.tabOrders.Items.Count - 1;
             Application.Current.MainWindow = main;

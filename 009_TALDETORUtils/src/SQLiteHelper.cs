@@ -67,8 +67,7 @@ namespace TALDETOR.Utils
         public static int ExecuteTransactNonQuery(string commandText, SQLiteParameter[] paras)
         {
             int result = 0;
-            // Declared outside the try so that the catch block can reach the transaction when the
-            // command or commit throws.
+            // When the command or commit throws, disposing the uncommitted transaction rolls it back.
             System.Data.Common.DbTransaction transaction = null;
             try
             {
@@ -90,7 +89,6 @@ namespace TALDETOR.Utils
             }
             catch (Exception er)
             {
-                if (transaction != null) transaction.Rollback();
                 return 0;
             }
         }

@@ -220,7 +220,7 @@ namespace TradingServer
                 case "getproducts": return Result(true, "", new JObject { ["content"] = new JArray(products.Select(ProductQuote)) });
                 case "getproductsinfo":
                 case "getproductconfig":
-                    var product = FindProduct(q["id"]);
+                    var product = q["id"] == null && type == "getproductconfig" ? products.FirstOrDefault() : FindProduct(q["id"]);
                     if (product == null) return Result(false, "产品不存在");
                     return Result(true, "", type == "getproductconfig" ? new JObject { ["ID"] = product.ID, ["ProductName"] = product.Name, ["ProductCode"] = product.Code } : ProductDetail(product));
                 case "getdatalist": return DataList(q);

@@ -10,7 +10,7 @@ namespace TALDETOR.Tests
         // ReportWindow's export writes into these cells with GetRow/GetCell and fails on any that the template lacks.
         [Theory]
         [InlineData(1)]
-        [InlineData(2)]
+        [InlineData(3)]
         public void TheReportTemplateHoldsEveryCellTheExportWrites(int orderType)
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../004_ET6Project/src/Templates/report" + orderType + ".xlsx");

@@ -53,6 +53,7 @@ namespace TALDETOR.Tests
             Assert.Equal(1L, SQLiteHelper.ExecuteScalar("select count(*) from ServerList where Port = @port;", new[] { new SQLiteParameter("@port", 8765) }));
             Assert.Equal(0, SQLiteHelper.GetTable("select * from ServerList where Port = @port;", new[] { new SQLiteParameter("@port", 1) }).Rows.Count);
             Assert.Equal(0, SQLiteHelper.ExecuteNonQuery("insert into NoTable values(1);", null));
+            Assert.Equal(0, SQLiteHelper.ExecuteTransactNonQuery("insert into ServerList(NoColumn) values(1);", null));
 
             HttpHelper.GetServerList();
             Assert.Equal("127.0.0.1", HttpHelper.ServerList[0].IP);
