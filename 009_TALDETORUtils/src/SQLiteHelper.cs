@@ -67,13 +67,12 @@ namespace TALDETOR.Utils
         public static int ExecuteTransactNonQuery(string commandText, SQLiteParameter[] paras)
         {
             int result = 0;
-            // When the command or commit throws, disposing the uncommitted transaction rolls it back.
-            System.Data.Common.DbTransaction transaction = null;
             try
             {
                 using (SQLiteConnection conn = OpenConection())
                 {
-                    using (transaction = conn.BeginTransaction())
+                    // When the command or commit throws, disposing the uncommitted transaction rolls it back.
+                    using (var transaction = conn.BeginTransaction())
                     {
                         using (SQLiteCommand command = conn.CreateCommand())
                         {
