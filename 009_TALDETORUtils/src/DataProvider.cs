@@ -70,7 +70,7 @@ namespace TALDETOR.Utils
                         product.ProductId = Converter.ToInt(item["ProductID"] + "", 0);
                         product.ContractNumber = item["ContractNumber"] + "";
                         product.ProfitSize = item["ProfitSize"] + "";
-                        product.Date = DateTime.Parse(item["Date"]+"").ToString("HH:mm:ss");
+                        product.Date = Converter.FormatDate(item["Date"], "{0:HH:mm:ss}");
                         product.EntrustSize = item["EntrustSize"] + "";
                         product.LossSize = item["LossSize"] + "";
                         product.ProductName = item["ProductName"] + "";
@@ -84,10 +84,10 @@ namespace TALDETOR.Utils
                         product.Buy = item["Buy"] + "";
                         arr = product.Sell.Split('.');
                         product.SellInt = arr[0];
-                        product.SellFloat = "." + arr[1];
+                        product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
                         arr = product.Buy.Split('.');
                         product.BuyInt = arr[0];
-                        product.BuyFloat = "." + arr[1];
+                        product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
                         product.Fixedly = item["Fixedly"] + "";
                         product.Change = item["Price"] + "";
                         product.ChangeRate = item["Gains"] + "";
@@ -138,7 +138,7 @@ namespace TALDETOR.Utils
                                         }
                                         product.ContractNumber = item["ContractNumber"] + "";
                                         product.ProfitSize = item["ProfitSize"] + "";
-                                        product.Date = DateTime.Parse(item["Date"] + "").ToString("HH:mm:ss");
+                                        product.Date = Converter.FormatDate(item["Date"], "{0:HH:mm:ss}");
                                         product.LossSize = item["LossSize"] + "";
                                         product.ProductName = item["ProductName"] + "";
                                         product.ProductCode = item["ProductCode"] + "";
@@ -151,10 +151,10 @@ namespace TALDETOR.Utils
                                         product.Buy = item["Buy"] + "";
                                         arr = product.Sell.Split('.');
                                         product.SellInt = arr[0];
-                                        product.SellFloat = "." + arr[1];
+                                        product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
                                         arr = product.Buy.Split('.');
                                         product.BuyInt = arr[0];
-                                        product.BuyFloat = "." + arr[1];
+                                        product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
                                         product.Fixedly = item["Fixedly"] + "";
                                         product.Change = item["Price"] + "";
                                         product.ChangeRate = item["Gains"] + "";
@@ -178,7 +178,7 @@ namespace TALDETOR.Utils
                             product.ProductId = Converter.ToInt(item["ProductID"] + "", 0);
                             product.ContractNumber = item["ContractNumber"] + "";
                             product.ProfitSize = item["ProfitSize"] + "";
-                            product.Date = DateTime.Parse(item["Date"] + "").ToString("HH:mm:ss");
+                            product.Date = Converter.FormatDate(item["Date"], "{0:HH:mm:ss}");
                             product.LossSize = item["LossSize"] + "";
                             product.ProductName = item["ProductName"] + "";
                             product.ProductCode = item["ProductCode"] + "";
@@ -191,16 +191,16 @@ namespace TALDETOR.Utils
                             product.Buy = item["Buy"] + "";
                             arr = product.Sell.Split('.');
                             product.SellInt = arr[0];
-                            product.SellFloat = "." + arr[1];
+                            product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
                             arr = product.Buy.Split('.');
                             product.BuyInt = arr[0];
-                            product.BuyFloat = "." + arr[1];
+                            product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
                             product.Fixedly = item["Fixedly"] + "";
                             product.Change = item["Price"] + "";
                             product.ChangeRate = item["Gains"] + "";
                             product.ColorTrade = "Red";
                             if (product.Change.StartsWith("-"))
-                                product.Color = "Green";
+                                product.Color = "Blue";
                             else
                                 product.Color = "Red";
                             try

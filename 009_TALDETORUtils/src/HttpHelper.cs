@@ -118,7 +118,8 @@ namespace TALDETOR.Utils
                             }
                         }
                     }
-                    if (RemoteServerDisConnect != null)
+                    // Not fired when a server above was reachable and HeartBeat went back to 0.
+                    if (heartBeat != 0 && RemoteServerDisConnect != null)
                         RemoteServerDisConnect();
                 }
             }

@@ -27,9 +27,9 @@ namespace TALDETOR.Utils
                     rng.GetBytes(buffer);
                     number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                     if (number % 2 == 0)
-                        code = (char)('0' + (char)(number % 10));
+                        code = (char)('0' + (char)(number / 2 % 10));
                     else
-                        code = (char)('A' + (char)(number % 26));
+                        code = (char)('A' + (char)(number / 2 % 26));
                     checkCode += code.ToString();
                 }
             }
@@ -60,11 +60,12 @@ namespace TALDETOR.Utils
                     int y1 = random.Next(bitmap.Height);
                     int y2 = random.Next(bitmap.Height);
 
-                    graph.DrawLine(new Pen(Color.Silver), x1, y1, x2, y2);
+                    using (Pen pen = new Pen(Color.Silver))
+                        graph.DrawLine(pen, x1, y1, x2, y2);
                 }
-                Font font = new System.Drawing.Font("Arial", 14, System.Drawing.FontStyle.Italic);
-                LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, bitmap.Width, bitmap.Height), Color.Blue, Color.DarkRed, 1.2f, true);
-                graph.DrawString(checkCode, font, brush, 18, 5);
+                using (Font font = new System.Drawing.Font("Arial", 14, System.Drawing.FontStyle.Italic))
+                using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, bitmap.Width, bitmap.Height), Color.Blue, Color.DarkRed, 1.2f, true))
+                    graph.DrawString(checkCode, font, brush, 18, 5);
                 //画图片的前景干扰点
                 for (int i = 0; i < 50; i++)
                 {
@@ -74,7 +75,8 @@ namespace TALDETOR.Utils
                     bitmap.SetPixel(x, y, Color.FromArgb(random.Next()));
                 }
                 //画图片的边框线
-                graph.DrawRectangle(new Pen(Color.Silver), 0, 0, bitmap.Width - 1, bitmap.Height - 1);
+                using (Pen pen = new Pen(Color.Silver))
+                    graph.DrawRectangle(pen, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
                 // 保存图片数据
                 MemoryStream stream = new MemoryStream();
 

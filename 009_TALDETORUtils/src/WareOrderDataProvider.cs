@@ -84,7 +84,14 @@ namespace TALDETOR.Utils
                     worker = null;
                     return;
                 }
-                GetData();
+                // A pass that throws is dropped, and the next pass runs after the sleep.
+                try
+                {
+                    GetData();
+                }
+                catch
+                {
+                }
                 System.Threading.Thread.Sleep(Config.SleepInterval);
             }
         }
@@ -183,20 +190,19 @@ namespace TALDETOR.Utils
                                     {
                                         order.IsSell = item["IsSell"] + "";
                                     }
-                                    // The colour is chosen from the Point value held before this
-                                    // update, which the next line replaces; ProfitAndLoss and
-                                    // NetProfit below follow the same order.
-                                    if (Converter.ToFloat(order.Point, 0)<0)
+                                    // The colour is chosen from the new Point value; ProfitAndLoss
+                                    // and NetProfit below follow the same order.
+                                    if (Converter.ToFloat(item["Point"] + "", 0)<0)
                                         order.ColorPoint = "Blue";
                                     else
                                         order.ColorPoint = "Red";
                                     order.Point = item["Point"] + "";
-                                    if (Converter.ToFloat(order.ProfitAndLoss, 0) < 0)
+                                    if (Converter.ToFloat(item["ProfitAndLoss"] + "", 0) < 0)
                                         order.ColorProfit = "Blue";
                                     else
                                         order.ColorProfit = "Red";
                                     order.ProfitAndLoss = item["ProfitAndLoss"] + "";
-                                    if (Converter.ToFloat( order.NetProfit, 0)<0)
+                                    if (Converter.ToFloat(item["NetProfit"] + "", 0)<0)
                                         order.ColorNet = "Blue";
                                     else
                                         order.ColorNet = "Red";

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using TALDETOR.DataModels;
 using TALDETOR.Utils;
 using Xunit;
 
@@ -55,6 +57,18 @@ namespace TALDETOR.Tests
             Assert.Equal("Green", UserInfoProvider.User.Field1);
             Assert.Equal("true", Ask("RequestType", "logout").Success);
             Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
+
+            // The tenth failure finds a reachable server in the list: that is a reconnect, not a loss.
+            int reconnects = 0, disconnects = 0;
+            RemoteServerConnectHandler up = () => reconnects++, down = () => disconnects++;
+            HttpHelper.RemoteServerReConnect += up;
+            HttpHelper.RemoteServerDisConnect += down;
+            HttpHelper.ServerList = new List<ServerInfo> { new ServerInfo { IP = "127.0.0.1", Port = server.Port } };
+            HttpHelper.HeartBeat = 10;
+            HttpHelper.RemoteServerReConnect -= up;
+            HttpHelper.RemoteServerDisConnect -= down;
+            Assert.True(reconnects > 0);
+            Assert.Equal(0, disconnects);
         }
 
         [Fact]
