@@ -47,7 +47,7 @@ namespace Update
             while (true)
             {
                 try { Directory.CreateDirectory(path); saveFilePath = path; return; }
-                catch { }
+                catch (Exception ex) { MessageBox.Show(ex.Message); Close(); return; }
             }
         }
 
@@ -318,7 +318,7 @@ namespace Update
                 }
 
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
 
 
@@ -334,11 +334,12 @@ namespace Update
                 t32.Text = "正在复制更新包...";
                 DoEvents();
 
-                foreach (var file in Directory.GetFiles(saveFilePath))
+                foreach (var file in Directory.GetFiles(saveFilePath, "*", SearchOption.AllDirectories))
                 {
                     if (file.ToLower().EndsWith("update_taldetor.zip"))
                         continue;
-                    var toFile = Environment.CurrentDirectory + "/" + Path.GetFileName(file);
+                    var toFile = Environment.CurrentDirectory + "/" + file.Substring(saveFilePath.Length + 1);
+                    Directory.CreateDirectory(Path.GetDirectoryName(toFile));
                     File.Delete(toFile);
                     File.Move(file, toFile);
                 }

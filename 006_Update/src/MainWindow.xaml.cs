@@ -42,7 +42,8 @@ namespace Update
         void GetVersion()
         {
             string url = "http://localhost:55630/Index/GetVersion";  //获取服务器上的文件版本号
-            serverVersion = DownloadString(url);
+            try { serverVersion = DownloadString(url); }
+            catch (Exception e) { txtErr.Text = e.Message; }
         }
 
         private string DownloadString(string url)
@@ -88,6 +89,7 @@ namespace Update
                     var i1 = startSize / 1024;
                     var bs = date.Length / 1024;
                     string txt = $"已下载{ i1}K/{ bs}K";
+                    this.Dispatcher.Invoke(updateTxt1Delegate, DispatcherPriority.Background, new object[] { TextBlock.TextProperty, txt });
                     this.Dispatcher.Invoke(updatePbDelegate, DispatcherPriority.Background, new object[] { ProgressBar.ValueProperty, Convert.ToDouble(startSize) });
                 }
                 //开始写入文件流
