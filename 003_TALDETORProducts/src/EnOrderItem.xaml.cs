@@ -433,13 +433,13 @@ namespace TALDETOR.Products
             // Short-circuit order means HasValue adds nothing; a null IsChecked counts as
             // unchecked.
             txtResult1.Visibility = cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
-            if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue) SetTextBlock();
+            SetTextBlock();
         }
 
         private void cb2_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             txtResult2.Visibility = cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
-            if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue) SetTextBlock();
+            SetTextBlock();
         }
 
         /// <summary>

@@ -286,18 +286,15 @@ namespace TALDETOR.Products
         }
         private void cb1_Click(object sender, RoutedEventArgs e)
         {
-            // OK is only re-evaluated when a box is checked. Unchecking just hides the result
-            // line.
+            // OK is re-evaluated on every click: an unchecked side counts as valid.
             txtResult1.Visibility = (cb1.IsChecked == true) ? Visibility.Visible : Visibility.Collapsed;
-            if (cb1.IsChecked == true)
-                SetTextBlock();
+            SetTextBlock();
         }
 
         private void cb2_Click(object sender, RoutedEventArgs e)
         {
             txtResult2.Visibility = (cb2.IsChecked == true) ? Visibility.Visible : Visibility.Collapsed;
-            if (cb2.IsChecked == true)
-                SetTextBlock();
+            SetTextBlock();
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)

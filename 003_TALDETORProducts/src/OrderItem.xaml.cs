@@ -115,9 +115,8 @@ namespace TALDETOR.Products
 
         private void cbProducts_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // DataContext drives the price bindings, SetNumber and SetTextBlock. SetNumber casts
-            // it to ProductInfo without a null check, so a selection that leaves SelectedItem null
-            // would throw there.
+            // DataContext drives the price bindings, SetNumber and SetTextBlock. A selection that
+            // leaves SelectedItem null makes SetNumber return without touching the ranges.
             this.DataContext = cbProducts.SelectedItem;
             SetNumber();
         }
@@ -128,26 +127,21 @@ namespace TALDETOR.Products
         {
             txtResult1.Visibility = cb1.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;   
 
-            if (cb1.IsChecked == true)
-            {
-                SetTextBlock();
-            }
+            SetTextBlock();
         }
 
         private void cb2_Click(object sender, RoutedEventArgs e)
         {
             txtResult2.Visibility = cb2.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;  
 
-            if (cb2.IsChecked == true)
-            {
-                SetTextBlock();
-            }
+            SetTextBlock();
 
         }
 
         private void SetNumber()
         {
             var product = this.DataContext as ProductInfo;
+            if (product == null) return;
             if (cbType.SelectedIndex == 0)
             {
                 

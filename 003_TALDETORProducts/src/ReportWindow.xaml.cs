@@ -135,7 +135,7 @@ namespace TALDETOR.Products
         /// <summary>
         /// Loads one page of orders into grid1, appends a totals row and recalculates the pager's
         /// page count. With export set, no page parameters are sent, so the whole date range comes
-        /// back. Even then, grid1 and the pager are overwritten with that full list. Returns null
+        /// back, and grid1 keeps the page it shows. Returns null
         /// when the request fails or has no content; the caller must handle that.
         /// </summary>
         private List<OrderInfo> GetData(bool export = false)
@@ -143,7 +143,7 @@ namespace TALDETOR.Products
             NameValueCollection par = new NameValueCollection();
             par.Add("RequestType", "orderinfo");
             par.Add("orderType", orderType.ToString());
-            par.Add("startdate", tpStartDate.Value.ToShortDateString() + " 23:59:59");
+            par.Add("startdate", tpStartDate.Value.ToShortDateString() + " 00:00:00");
             par.Add("enddate", tpEndDate.Value.ToShortDateString() + " 23:59:59");
             if (!export)
             {
@@ -218,7 +218,7 @@ namespace TALDETOR.Products
                 info.NetProfit = npV + "";
                 list.Add(info);
 
-                grid1.ItemsSource = list;
+                if (!export) grid1.ItemsSource = list;
                 // Page count is the ceiling of allnum / PageSize. For example, allnum 45 with page
                 // size 20 gives 2 remainder 5, so 3 pages; allnum 40 gives exactly 2.
                 int num = Converter.ToInt(res.Content["allnum"]);

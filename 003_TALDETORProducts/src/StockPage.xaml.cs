@@ -322,7 +322,8 @@ namespace TALDETOR.Products
                 }
                 else
                 {
-                    // Incremental load: every element but the last is appended as a finished bar.
+                    // Incremental load: every element but the last is appended as a finished bar,
+                    // except the re-sent last cached bar, which replaces it.
                     // The last is treated as the forming bar; it is sent to the chart through
                     // Modify but is not added to the cache.
                     StockModel lastModel = null;
@@ -343,6 +344,13 @@ namespace TALDETOR.Products
                                 Code = productCode,
                             };
                             lastModel.OpenTime = Convert.ToDouble(lastModel.OpenTimeDT.ToString("yyyyMMddHHmmss"));
+                            // The bar of the minute asked for is the last cached one sent again: it
+                            // replaces that bar instead of being appended.
+                            if (lastModel.OpenTimeDT == dataList[dataList.Count - 1].OpenTimeDT)
+                            {
+                                dataList[dataList.Count - 1] = lastModel;
+                                continue;
+                            }
                             dataList.Add(lastModel);
                             dataCount++;
                         }

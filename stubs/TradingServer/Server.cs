@@ -345,7 +345,7 @@ namespace TradingServer
             Func<Order, DateTime> time = o => closed ? o.CloseTime : o.OpenTime;
             DateTime start, end;
             if (DateTime.TryParse(q["startdate"], out start) && DateTime.TryParse(q["enddate"], out end))
-                list = list.Where(o => time(o) >= start.Date && time(o) <= end).ToList();
+                list = list.Where(o => time(o) >= start && time(o) <= end).ToList();
             int all = list.Count, size, page;
             if (int.TryParse(q["pagesize"], out size) && int.TryParse(q["pagenum"], out page) && size > 0)
                 list = list.Skip(Math.Max(page - 1, 0) * size).Take(size).ToList();
@@ -481,7 +481,7 @@ namespace TradingServer
             DateTime since;
             bool incremental = DateTime.TryParseExact(q["lastdate"], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since);
             for (int i = Math.Max(0, bars.Count - 300); i < bars.Count; i++)
-                if (!incremental || bars[i].Time > since)
+                if (!incremental || bars[i].Time >= since)
                     items.Add(new JObject
                     {
                         ["datetime"] = bars[i].Time.ToString(TimeFormat), ["open"] = p.Text(bars[i].Open), ["high"] = p.Text(bars[i].High), ["low"] = p.Text(bars[i].Low),

@@ -154,9 +154,10 @@ namespace TALDETOR.Tests
             JToken chart = Ask("RequestType", "getdatalist", "id", "1", "product", "XAUUSD", "interval", "01HOUR").Content;
             JArray bars = (JArray)chart["content"];
             Assert.Equal(TimeSpan.FromHours(1), DateTime.Parse(bars[2]["datetime"] + "") - DateTime.Parse(bars[1]["datetime"] + ""));
-            // As StockPage polls: lastdate is the last cached bar, and every bar after it comes back.
+            // As StockPage polls: lastdate is the last cached bar, which comes back with every bar after it.
             string held = DateTime.Parse(bars[bars.Count - 2]["datetime"] + "").ToString("yyyyMMddHHmm00");
-            Assert.Equal(bars.Last["datetime"], Ask("RequestType", "getdatalist", "id", "1", "interval", "01HOUR", "lastdate", held).Content["content"].Single()["datetime"]);
+            JArray since = (JArray)Ask("RequestType", "getdatalist", "id", "1", "interval", "01HOUR", "lastdate", held).Content["content"];
+            Assert.Equal(new[] { bars[bars.Count - 2]["datetime"] + "", bars.Last["datetime"] + "" }, since.Select(b => b["datetime"] + ""));
         }
     }
 }
