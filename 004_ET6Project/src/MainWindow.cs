@@ -174,7 +174,9 @@ namespace ET6Project
         public void AddProductList()
         {
             ProductList product = ProductList.GetSingle();
+            product.SizingButtonClicked -= new MouseButtonEventHandler(ProductSizeButtonClicked);
             product.SizingButtonClicked += new MouseButtonEventHandler(ProductSizeButtonClicked);
+            product.CloseButtonClicked -= new MouseButtonEventHandler(control_CloseButtonClicked);
             product.CloseButtonClicked += new MouseButtonEventHandler(control_CloseButtonClicked);
             product.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             product.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
@@ -191,7 +193,9 @@ namespace ET6Project
         public void AddWareOrder()
         {
             WareOrder wareOrder = WareOrder.GetSingle();
+            wareOrder.SizingButtonClicked -= new MouseButtonEventHandler(OrderSizeButtonClicked);
             wareOrder.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
+            wareOrder.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
             wareOrder.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
             // Each order page gets a zero-padding tab. The page itself supplies the size and close
             // buttons wired above.
@@ -212,7 +216,9 @@ namespace ET6Project
         public void AddEnOrder()
         {
             EnOrderPage enOrder = EnOrderPage.GetSingle();
+            enOrder.SizingButtonClicked -= new MouseButtonEventHandler(OrderSizeButtonClicked);
             enOrder.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
+            enOrder.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
             enOrder.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
             TabItem entrustTab = new TabItem();
             entrustTab.Padding = new Thickness(0);
@@ -230,7 +236,9 @@ namespace ET6Project
         public void AddHistoryOrder()
         {
             HistoryOrder historyOrder = HistoryOrder.GetSingle();
+            historyOrder.SizingButtonClicked -= new MouseButtonEventHandler(OrderSizeButtonClicked);
             historyOrder.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
+            historyOrder.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
             historyOrder.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
             TabItem historyTab = new TabItem();
             historyTab.Padding = new Thickness(0);
@@ -249,7 +257,9 @@ namespace ET6Project
 		public void AddNews()
 		{
 			NewPage page = NewPage.GetSingle();
+			page.SizingButtonClicked -= new MouseButtonEventHandler(OrderSizeButtonClicked);
 			page.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
+			page.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
 			page.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
 			TabItem tabNews = new TabItem();
 			tabNews.Padding = new Thickness(0);
@@ -268,7 +278,9 @@ namespace ET6Project
 		public void AddAnnounce()
 		{
 			AnnouncePage page = AnnouncePage.GetSingle();
+			page.SizingButtonClicked -= new MouseButtonEventHandler(OrderSizeButtonClicked);
 			page.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
+			page.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
 			page.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
 			TabItem tabNews = new TabItem();
 			tabNews.Padding = new Thickness(0);
@@ -495,7 +507,7 @@ namespace ET6Project
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            ((this.tabStocks.SelectedItem as TabItem).Content as StockPage).Draw(10);
+            ((this.tabStocks.SelectedItem as TabItem)?.Content as StockPage)?.Draw(10);
         }
 
         /// <summary>
