@@ -44,12 +44,11 @@ namespace TALDETOR.Orders
 
             try
             {
-                // "123.45" gives txtInt "123" and txtFloat ".45"; with no '.', p[1] throws after
-                // txtInt is set, and the catch leaves the old fraction showing.
+                // "123.45" gives txtInt "123" and txtFloat ".45"; with no '.', txtFloat is empty.
                 var p = txt.Text.Split(new char[] { '.' });
 
                 txtInt.Text = p[0];
-                txtFloat.Text = "." + p[1];
+                txtFloat.Text = p.Length > 1 ? "." + p[1] : "";
             }
             catch
             {

@@ -233,8 +233,7 @@ namespace TALDETOR.Orders
                     {
 
                         // New rows start Red because there is no earlier distance to compare;
-                        // IsSell is not assigned here and is set only when a later poll updates
-                        // the row.
+                        // IsSell follows the same trade permission as an updated row.
                         order = new OrderInfo();
                         order.ColorClose = "Red";
                         order.ProductID = item["ProductID"] + "";
@@ -251,7 +250,10 @@ namespace TALDETOR.Orders
                         order.EntrustType = item["EntrustType"] + "" == "0" ? "限价交易" : "止损交易";
                         order.ProductCode = item["ProductCode"] + "";
                         order.IdPidTypeId = order.OrderID + "," + order.ProductID + "," + item["EntrustType"];
-
+                        if (!user.AllowTrade)
+                            order.IsSell = "False";
+                        else
+                            order.IsSell = item["IsSell"] + "";
 
                         try
                         {

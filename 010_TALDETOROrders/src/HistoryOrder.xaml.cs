@@ -68,6 +68,7 @@ namespace TALDETOR.Orders
         public void GetData()
         {
             orderList.Clear();
+            this.grid1.Items.Refresh();
             paras.Clear();
             paras.Add("RequestType", "orderinfo");
             paras.Add("orderType", "3");
@@ -77,8 +78,8 @@ namespace TALDETOR.Orders
             JsonResult jresult = JsonHelper.DeserializeResult(content);
             if (jresult != null && jresult.Success == "true")
             {
-                // With no "content" array, the method returns early and the list has already been
-                // emptied.
+                // With no "content" array, the method returns early and the grid already shows the
+                // emptied list.
                 if(jresult.Content["content"]==null)
                 {
                     return;
@@ -112,7 +113,7 @@ namespace TALDETOR.Orders
                     orderList.Add(order);
                 }
                 // A List raises no change notifications, so the grid is told to re-read its items
-                // after the list is cleared and refilled.
+                // after the list is cleared and again after it is refilled.
                 this.grid1.Items.Refresh();
             }
           

@@ -218,21 +218,21 @@ namespace TALDETOR.Orders
                                         {
                                             order.IsSell = string.Format("{0}", item["IsSell"]);
                                         }
-                                        // The colour is chosen from order.Point as it stands
-                                        // before the new value is written below, and ProfitAndLoss
-                                        // and NetProfit follow the same order.
-                                        if (Converter.ToFloat(order.Point, 0f) < 0f)
+                                        // The colour is chosen from the new Point value written
+                                        // below, and ProfitAndLoss and NetProfit follow the same
+                                        // order.
+                                        if (Converter.ToFloat(string.Format("{0}", item["Point"]), 0f) < 0f)
                                             order.ColorPoint = "Blue";
                                         else
                                             order.ColorPoint = "Red";
 
                                         order.Point = string.Format("{0}", item["Point"]);
-                                        if (Converter.ToFloat(order.ProfitAndLoss, 0f) < 0f)
+                                        if (Converter.ToFloat(string.Format("{0}", item["ProfitAndLoss"]), 0f) < 0f)
                                             order.ColorProfit = "Blue";
                                         else
                                             order.ColorProfit = "Red";
                                         order.ProfitAndLoss = string.Format("{0}", item["ProfitAndLoss"]);
-                                        if (Converter.ToFloat(order.NetProfit, 0f) < 0f)
+                                        if (Converter.ToFloat(string.Format("{0}", item["NetProfit"]), 0f) < 0f)
                                             order.ColorNet = "Blue";
                                         else
                                             order.ColorNet = "Red";
