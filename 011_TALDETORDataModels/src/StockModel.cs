@@ -102,6 +102,7 @@ namespace TALDETOR.DataModels
             model.Low = Low;
             model.Close = Close;
             model.Volume = Volume;
+            model.Amount = Amount;
             model.LastClose = LastClose;
             model.Code = Code;
             return model;

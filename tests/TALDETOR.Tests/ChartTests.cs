@@ -28,6 +28,8 @@ namespace TALDETOR.Tests
             Assert.True(LinePixels(panel, Color.Red) > 100);
             Assert.Equal(0, chart.GS[0].LeftBar);
 
+            // StockPage hands the chart a clone of its last cached bar, amount included.
+            Assert.Equal(7, new TALDETOR.DataModels.StockModel { Close = 5, Amount = 7 }.Clone().Amount);
             chart.AddOne("close", 9, true, false);
             chart.AddOne("close", 0, false, true);
             Assert.True(LinePixels(panel, Color.Red) > 100);
