@@ -1,7 +1,7 @@
 /*
  * A corner notice: a transparent Popup that stays open at an absolute position near the right edge
  * of the work area. It holds a PopupWindow whose opacity fades from 1 to 0 over five seconds. When
- * the fade ends, the notice removes itself from PopupManager.PopupList and restacks the remaining
+ * the fade ends, the notice closes, removes itself from PopupManager.PopupList and restacks the remaining
  * notices 81 units apart.
  */
 using System; 
@@ -52,6 +52,7 @@ namespace TALDETOR.Controls
         {
             try
             {
+                this.IsOpen = false;
                 PopupManager.PopupList.Remove(this);//无用移除已关闭弹窗
 
                 int i = 0;
