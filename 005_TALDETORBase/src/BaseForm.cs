@@ -146,8 +146,9 @@ namespace TALDETOR.Base
         {
             Point p = e.GetPosition(this);
             // Handled before the CanResize check, so dragging by the top strip still works when
-            // resizing is switched off.
-            if (p.Y < 30)//头部
+            // resizing is switched off; with resizing on, the strip's part of the right edge band
+            // resizes, as its cursor shows.
+            if (p.Y < 30 && !(CanResize && p.X >= (this.Width - 10)))//头部
             {
                 if (e.ChangedButton == MouseButton.Left)
                     this.DragMove();//拖放
