@@ -98,11 +98,11 @@ namespace TALDETOR.News
                                     item.Date = jo["Date"] + "";
                                     newsList.Add(item);
                                 }
-                                // List<T> sends no change notifications, so the grid is pointed at
-                                // the list again and told to refresh explicitly.
-                                this.grid1.ItemsSource = newsList;
-                                this.grid1.Items.Refresh();
                             }
+                            // List<T> sends no change notifications, so the grid is pointed at
+                            // the list again and told to refresh explicitly, also when it is empty.
+                            this.grid1.ItemsSource = newsList;
+                            this.grid1.Items.Refresh();
                         }
                     }
                 });

@@ -113,12 +113,12 @@ namespace TALDETOR.News
                                     item.Date = jo["Date"] + "";
                                     newsList.Add(item);
                                 }
-                                // Reassigning the same list and calling Refresh is what makes the
-                                // grid show the new rows, because List<T> does not notify the grid
-                                // of changes.
-                                this.grid1.ItemsSource = newsList;
-                                this.grid1.Items.Refresh();
                             }
+                            // Reassigning the same list and calling Refresh is what makes the
+                            // grid show the new rows, or none, because List<T> does not notify the
+                            // grid of changes.
+                            this.grid1.ItemsSource = newsList;
+                            this.grid1.Items.Refresh();
                         }
                     }
                 });
