@@ -41,13 +41,14 @@ namespace Update
             if (!GetUrl())
             {
                 MessageBox.Show("初始化下载地址失败,请检查服务器配置！");
-                Close();
+                // A window closed in its constructor cannot be shown by StartupUri, so the updater shuts down instead.
+                Application.Current.Shutdown();
             }
             string path = Environment.CurrentDirectory + "/Update/" + DateTime.Now.ToString("yyyyMMddHHmmss");
             while (true)
             {
                 try { Directory.CreateDirectory(path); saveFilePath = path; return; }
-                catch (Exception ex) { MessageBox.Show(ex.Message); Close(); return; }
+                catch (Exception ex) { MessageBox.Show(ex.Message); Application.Current.Shutdown(); return; }
             }
         }
 
