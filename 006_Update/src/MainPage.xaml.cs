@@ -45,11 +45,8 @@ namespace Update
                 Application.Current.Shutdown();
             }
             string path = Environment.CurrentDirectory + "/Update/" + DateTime.Now.ToString("yyyyMMddHHmmss");
-            while (true)
-            {
-                try { Directory.CreateDirectory(path); saveFilePath = path; return; }
-                catch (Exception ex) { MessageBox.Show(ex.Message); Application.Current.Shutdown(); return; }
-            }
+            try { Directory.CreateDirectory(path); saveFilePath = path; }
+            catch (Exception ex) { MessageBox.Show(ex.Message); Application.Current.Shutdown(); }
         }
 
         bool GetUrl()

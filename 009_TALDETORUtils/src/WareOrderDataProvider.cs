@@ -190,23 +190,24 @@ namespace TALDETOR.Utils
                                     {
                                         order.IsSell = item["IsSell"] + "";
                                     }
-                                    // The colour is chosen from the new Point value; ProfitAndLoss
-                                    // and NetProfit below follow the same order.
-                                    if (Converter.ToFloat(item["Point"] + "", 0)<0)
+                                    // The new Point value is written first and its colour is
+                                    // chosen from it; ProfitAndLoss and NetProfit follow the same
+                                    // order.
+                                    order.Point = item["Point"] + "";
+                                    if (Converter.ToFloat(order.Point, 0)<0)
                                         order.ColorPoint = "Blue";
                                     else
                                         order.ColorPoint = "Red";
-                                    order.Point = item["Point"] + "";
-                                    if (Converter.ToFloat(item["ProfitAndLoss"] + "", 0) < 0)
+                                    order.ProfitAndLoss = item["ProfitAndLoss"] + "";
+                                    if (Converter.ToFloat(order.ProfitAndLoss, 0) < 0)
                                         order.ColorProfit = "Blue";
                                     else
                                         order.ColorProfit = "Red";
-                                    order.ProfitAndLoss = item["ProfitAndLoss"] + "";
-                                    if (Converter.ToFloat(item["NetProfit"] + "", 0)<0)
+                                    order.NetProfit = item["NetProfit"] + "";
+                                    if (Converter.ToFloat( order.NetProfit, 0)<0)
                                         order.ColorNet = "Blue";
                                     else
                                         order.ColorNet = "Red";
-                                    order.NetProfit = item["NetProfit"] + "";
                                     // Joins the order ID, the product ID and a trailing 1, for
                                     // example "A1,P7,1"; the 1 equals the orderType sent in the
                                     // request.

@@ -218,25 +218,25 @@ namespace TALDETOR.Orders
                                         {
                                             order.IsSell = string.Format("{0}", item["IsSell"]);
                                         }
-                                        // The colour is chosen from the new Point value written
-                                        // below, and ProfitAndLoss and NetProfit follow the same
-                                        // order.
-                                        if (Converter.ToFloat(string.Format("{0}", item["Point"]), 0f) < 0f)
+                                        // The new Point value is written first and its colour is
+                                        // chosen from it; ProfitAndLoss and NetProfit follow the
+                                        // same order.
+                                        order.Point = string.Format("{0}", item["Point"]);
+                                        if (Converter.ToFloat(order.Point, 0f) < 0f)
                                             order.ColorPoint = "Blue";
                                         else
                                             order.ColorPoint = "Red";
 
-                                        order.Point = string.Format("{0}", item["Point"]);
-                                        if (Converter.ToFloat(string.Format("{0}", item["ProfitAndLoss"]), 0f) < 0f)
+                                        order.ProfitAndLoss = string.Format("{0}", item["ProfitAndLoss"]);
+                                        if (Converter.ToFloat(order.ProfitAndLoss, 0f) < 0f)
                                             order.ColorProfit = "Blue";
                                         else
                                             order.ColorProfit = "Red";
-                                        order.ProfitAndLoss = string.Format("{0}", item["ProfitAndLoss"]);
-                                        if (Converter.ToFloat(string.Format("{0}", item["NetProfit"]), 0f) < 0f)
+                                        order.NetProfit = string.Format("{0}", item["NetProfit"]);
+                                        if (Converter.ToFloat(order.NetProfit, 0f) < 0f)
                                             order.ColorNet = "Blue";
                                         else
                                             order.ColorNet = "Red";
-                                        order.NetProfit = string.Format("{0}", item["NetProfit"]);
                                         // Joins order ID, product ID and "1" with commas; order
                                         // 1001 for product 25 gives "1001,25,1".
                                         order.IdPidTypeId = order.OrderID + "," + order.ProductID + "," + "1";
