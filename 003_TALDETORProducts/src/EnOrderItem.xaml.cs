@@ -844,7 +844,7 @@ namespace TALDETOR.Products
             values.Add("ordercount", OrderCount);
             values.Add("openprice", OpenPrice);
             
-            values.Add("opentime", user.Field2);
+            values.Add("opentime", user.EntrustDeadLineDate);
 
             // Offsets are sent only when their box is checked; the server then sees no field at
             // all rather than a zero.

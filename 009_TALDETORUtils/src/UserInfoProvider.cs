@@ -86,7 +86,7 @@ namespace TALDETOR.Utils
                     User.OnlineOrder = content["OnlineOrder"] + "";
                     User.EntrustOrder = content["EntrustOrder"] + "";
                     User.EntrustDeadLine = content["EntrustDeadLine"] + "";
-                    User.Field2 = content["EntrustDeadLineDate"] + "";
+                    User.EntrustDeadLineDate = content["EntrustDeadLineDate"] + "";
                     // Parsed from the raw server value, before the percent sign is appended at the
                     // end of this method.
                     rate = Converter.ToFloat(User.LossWarnRate, 0);
@@ -100,22 +100,22 @@ namespace TALDETOR.Utils
                     // absent) gives Green and the safe label, at or above LiquidationRate (70)
                     // gives Orange and the warning label, and anything lower gives Red and the
                     // danger label. For example, a rate of 85 with those thresholds fails 85 >=
-                    // 100, passes 85 >= 70 and lands on Orange. Field1 carries the colour name and
-                    // Field3 the label.
+                    // 100, passes 85 >= 70 and lands on Orange. RiskColor carries the colour name and
+                    // RiskLevel the label.
                     if (rate >= Converter.ToFloat(content["BalanceWarnRate"] + "", 100))
                     {
-                        User.Field1 = "Green";
-                        User.Field3 = "[安全]";
+                        User.RiskColor = "Green";
+                        User.RiskLevel = "[安全]";
                     }
                     else if (rate >= Converter.ToFloat(content["LiquidationRate"] + "", 70))
                     {
-                        User.Field3 = "[警示]";
-                        User.Field1 = "Orange";
+                        User.RiskLevel = "[警示]";
+                        User.RiskColor = "Orange";
                     }
                     else
                     {
-                        User.Field3 = "[危险]";
-                        User.Field1 = "Red";
+                        User.RiskLevel = "[危险]";
+                        User.RiskColor = "Red";
                     }
                     // For display only: a server value of 85 becomes "85%", and the next poll
                     // replaces it with the raw value again.

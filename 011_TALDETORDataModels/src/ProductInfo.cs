@@ -14,15 +14,14 @@ namespace TALDETOR.DataModels
     public class ProductInfo:INotifyPropertyChanged
     {
         /// <summary>
-        /// ProductId is the only int here; its event uses the property name, not the field name
-        /// prouctid.
+        /// ProductId is the only int here.
         /// </summary>
-        private int prouctid = 0;
+        private int productId = 0;
         
         public int ProductId
         {
-            get { return prouctid; }
-            set { prouctid = value; OnPropertyChanged("ProductId"); }
+            get { return productId; }
+            set { productId = value; OnPropertyChanged("ProductId"); }
         }
 
         private string contractNumber = "";

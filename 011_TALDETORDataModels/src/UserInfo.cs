@@ -161,32 +161,28 @@ namespace TALDETOR.DataModels
             set { entrustOrder = value; OnPropertyChanged("EntrustOrder"); }
         }
 
-        /// <summary>
-        /// The backing field is named order1, but the event uses "Field1", the property name, which
-        /// is the name bindings listen for.
-        /// </summary>
-        private string order1;
+        private string riskColor;
 
-        public string Field1
+        public string RiskColor
         {
-            get { return order1; }
-            set { order1 = value; OnPropertyChanged("Field1"); }
+            get { return riskColor; }
+            set { riskColor = value; OnPropertyChanged("RiskColor"); }
         }
 
-        private string field2;
+        private string entrustDeadLineDate;
 
-        public string Field2
+        public string EntrustDeadLineDate
         {
-            get { return field2; }
-            set { field2 = value; OnPropertyChanged("Field2"); }
+            get { return entrustDeadLineDate; }
+            set { entrustDeadLineDate = value; OnPropertyChanged("EntrustDeadLineDate"); }
         }
 
-        private string field3;
+        private string riskLevel;
 
-        public string Field3
+        public string RiskLevel
         {
-            get { return field3; }
-            set { field3 = value; OnPropertyChanged("Field3"); }
+            get { return riskLevel; }
+            set { riskLevel = value; OnPropertyChanged("RiskLevel"); }
         }
 
         /// <summary>

@@ -51,10 +51,10 @@ namespace TALDETOR.Tests
             Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
             Assert.Equal("false", Ask("RequestType", "login", "account", "demo", "password", "wrong").Success);
             Login("demo123");
-            for (int i = 0; i < 50 && UserInfoProvider.User.Name != "Demo"; i++)
+            for (int i = 0; i < 50 && UserInfoProvider.User.RiskColor == null; i++)
                 Thread.Sleep(100);
             Assert.Equal("Demo", UserInfoProvider.User.Name);
-            Assert.Equal("Green", UserInfoProvider.User.Field1);
+            Assert.Equal("Green", UserInfoProvider.User.RiskColor);
             Assert.Equal("true", Ask("RequestType", "logout").Success);
             Assert.Equal("false", Ask("RequestType", "getuserinfo").Success);
 
