@@ -44,28 +44,28 @@ namespace TALDETOR.Utils
                 return returnValue;
             else
             {
-                string temp = obj.ToString();
-                if (length == null || temp.Length <= length)
-                    return temp;
+                string text = obj.ToString();
+                if (length == null || text.Length <= length)
+                    return text;
                 else
-                    return temp.Substring(0, (int)length);
+                    return text.Substring(0, (int)length);
             }
         }
 
         /// <summary>
-        /// 去utml标记
+        /// 去html标记
         /// </summary>
-        public static string RevmoveHtmlTag(object obj, string returnValue = "", int? length = null)
+        public static string RemoveHtmlTag(object obj, string returnValue = "", int? length = null)
         {
             if (obj == null)
                 return returnValue;
             else
             {
-                string temp = Regex.Replace(obj.ToString(), "<[^>]+>", "").Replace("&nbsp;","").Trim();
-                if (length == null || temp.Length <= length)
-                    return temp;
+                string text = Regex.Replace(obj.ToString(), "<[^>]+>", "").Replace("&nbsp;","").Trim();
+                if (length == null || text.Length <= length)
+                    return text;
                 else
-                    return temp.Substring(0, (int)length);
+                    return text.Substring(0, (int)length);
             }
         }
 
@@ -126,10 +126,9 @@ namespace TALDETOR.Utils
         //获取时间戳
         public static long GetUnixTime()
         {
-            DateTime temp = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
+            DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
             DateTime nowTime = DateTime.Now;
-            long ret = (long)Math.Round((nowTime - temp).TotalMilliseconds, MidpointRounding.AwayFromZero);
-            return ret;
+            return (long)Math.Round((nowTime - epoch).TotalMilliseconds, MidpointRounding.AwayFromZero);
         }
 
         // 计算日期差

@@ -23,10 +23,10 @@ namespace TALDETOR.Utils
 
         private static bool exist = false;
 
-        private static string[] arr;
+        private static string[] priceParts;
 
-        private static float buy1;
-        private static float buy2;
+        private static float newBuy;
+        private static float oldBuy;
 
         static DataProvider()
         {
@@ -82,12 +82,12 @@ namespace TALDETOR.Utils
                         product.Scale = item["Scale"] + "";
                         product.Sell = item["Sell"] + "";
                         product.Buy = item["Buy"] + "";
-                        arr = product.Sell.Split('.');
-                        product.SellInt = arr[0];
-                        product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
-                        arr = product.Buy.Split('.');
-                        product.BuyInt = arr[0];
-                        product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
+                        priceParts = product.Sell.Split('.');
+                        product.SellInt = priceParts[0];
+                        product.SellFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
+                        priceParts = product.Buy.Split('.');
+                        product.BuyInt = priceParts[0];
+                        product.BuyFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
                         product.Fixedly = item["Fixedly"] + "";
                         product.Change = item["Price"] + "";
                         product.ChangeRate = item["Gains"] + "";
@@ -121,16 +121,16 @@ namespace TALDETOR.Utils
                                 {
                                     Application.Current.Dispatcher.Invoke((Action)(() =>
                                     {
-                                        buy1 = Converter.ToFloat(item["Buy"], 0);
-                                        buy2 = Converter.ToFloat(product.Buy, 0);
-                                        if (buy1 < buy2)
+                                        newBuy = Converter.ToFloat(item["Buy"], 0);
+                                        oldBuy = Converter.ToFloat(product.Buy, 0);
+                                        if (newBuy < oldBuy)
                                         {
                                             product.ColorTrade = "Blue";
                                             product.Arrow = "▼";
                                         }
                                         else
                                         {
-                                            if (buy1 > buy2)
+                                            if (newBuy > oldBuy)
                                             {
                                                 product.ColorTrade = "Red";
                                                 product.Arrow = "▲";
@@ -149,12 +149,12 @@ namespace TALDETOR.Utils
                                         product.Scale = item["Scale"] + "";
                                         product.Sell = item["Sell"] + "";
                                         product.Buy = item["Buy"] + "";
-                                        arr = product.Sell.Split('.');
-                                        product.SellInt = arr[0];
-                                        product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
-                                        arr = product.Buy.Split('.');
-                                        product.BuyInt = arr[0];
-                                        product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
+                                        priceParts = product.Sell.Split('.');
+                                        product.SellInt = priceParts[0];
+                                        product.SellFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
+                                        priceParts = product.Buy.Split('.');
+                                        product.BuyInt = priceParts[0];
+                                        product.BuyFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
                                         product.Fixedly = item["Fixedly"] + "";
                                         product.Change = item["Price"] + "";
                                         product.ChangeRate = item["Gains"] + "";
@@ -189,12 +189,12 @@ namespace TALDETOR.Utils
                             product.Scale = item["Scale"] + "";
                             product.Sell = item["Sell"] + "";
                             product.Buy = item["Buy"] + "";
-                            arr = product.Sell.Split('.');
-                            product.SellInt = arr[0];
-                            product.SellFloat = arr.Length > 1 ? "." + arr[1] : "";
-                            arr = product.Buy.Split('.');
-                            product.BuyInt = arr[0];
-                            product.BuyFloat = arr.Length > 1 ? "." + arr[1] : "";
+                            priceParts = product.Sell.Split('.');
+                            product.SellInt = priceParts[0];
+                            product.SellFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
+                            priceParts = product.Buy.Split('.');
+                            product.BuyInt = priceParts[0];
+                            product.BuyFloat = priceParts.Length > 1 ? "." + priceParts[1] : "";
                             product.Fixedly = item["Fixedly"] + "";
                             product.Change = item["Price"] + "";
                             product.ChangeRate = item["Gains"] + "";

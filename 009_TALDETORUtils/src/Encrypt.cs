@@ -19,12 +19,12 @@ namespace TALDETOR.Utils
                 using (SymmetricAlgorithm des = new DESCryptoServiceProvider())
                 using (ICryptoTransform ct = des.CreateEncryptor(Encoding.ASCII.GetBytes(CKEY), Encoding.ASCII.GetBytes(key)))
                 {
-                    byte[] byt = Encoding.UTF8.GetBytes(Value);
+                    byte[] bytes = Encoding.UTF8.GetBytes(Value);
                     using (MemoryStream ms = new MemoryStream())
                     {
                         using (CryptoStream cs = new CryptoStream(ms, ct, CryptoStreamMode.Write))
                         {
-                            cs.Write(byt, 0, byt.Length);
+                            cs.Write(bytes, 0, bytes.Length);
                             cs.FlushFinalBlock();
                             cs.Close();
                             return Convert.ToBase64String(ms.ToArray());
@@ -45,12 +45,12 @@ namespace TALDETOR.Utils
                 using (SymmetricAlgorithm des = new DESCryptoServiceProvider())
                 using (ICryptoTransform ct = des.CreateDecryptor(Encoding.ASCII.GetBytes(CKEY), Encoding.ASCII.GetBytes(key)))
                 {
-                    byte[] byt = Convert.FromBase64String(Value);
+                    byte[] bytes = Convert.FromBase64String(Value);
                     using (MemoryStream ms = new MemoryStream())
                     {
                         using (CryptoStream cs = new CryptoStream(ms, ct, CryptoStreamMode.Write))
                         {
-                            cs.Write(byt, 0, byt.Length);
+                            cs.Write(bytes, 0, bytes.Length);
                             cs.FlushFinalBlock();
                             cs.Close();
                             return Encoding.UTF8.GetString(ms.ToArray());

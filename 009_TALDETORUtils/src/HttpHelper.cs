@@ -142,11 +142,9 @@ namespace TALDETOR.Utils
                 {
                     
                     client.Encoding = Encoding.UTF8;
-                    var d = client.DownloadData(Url + BuildParams(collection));
+                    var data = client.DownloadData(Url + BuildParams(collection));
                     HeartBeat = 0;
-                    if (client != null)
-                        client.Dispose();
-                    return d;
+                    return data;
                 }
             }
             catch
@@ -186,12 +184,12 @@ namespace TALDETOR.Utils
         {
             if (collection == null || collection.Count < 1)
                 return "";
-            StringBuilder params1 = new StringBuilder();
+            StringBuilder query = new StringBuilder();
             foreach (string key in collection.AllKeys)
             {
-                params1.AppendFormat("&{0}={1}", key, HttpUtility.UrlEncode(collection[key]));
+                query.AppendFormat("&{0}={1}", key, HttpUtility.UrlEncode(collection[key]));
             }
-            return params1.ToString();
+            return query.ToString();
         }
         #endregion
 
@@ -212,11 +210,9 @@ namespace TALDETOR.Utils
                 {
                     
                     client.Encoding = Encoding.UTF8;
-                    var d = client.DownloadString(Url + BuildParams(collection));
+                    var text = client.DownloadString(Url + BuildParams(collection));
                     HeartBeat = 0;
-                    if (client != null)
-                        client.Dispose();
-                    return d;
+                    return text;
                 }
             }
             catch
@@ -281,12 +277,7 @@ namespace TALDETOR.Utils
 
                 HttpWebResponse myHttpWebResp = (HttpWebResponse)myHttpWebReq.GetResponse();
 
-                bool isConnected = true;
-
-                if (myHttpWebResp.StatusCode == HttpStatusCode.OK)
-                    isConnected = true;
-                else
-                    isConnected = false;
+                bool isConnected = myHttpWebResp.StatusCode == HttpStatusCode.OK;
                 myHttpWebResp.Close();
 
                 return isConnected;

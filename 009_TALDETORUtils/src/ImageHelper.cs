@@ -27,9 +27,9 @@ namespace TALDETOR.Utils
                     rng.GetBytes(buffer);
                     number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                     if (number % 2 == 0)
-                        code = (char)('0' + (char)(number / 2 % 10));
+                        code = (char)('0' + (number / 2 % 10));
                     else
-                        code = (char)('A' + (char)(number / 2 % 26));
+                        code = (char)('A' + (number / 2 % 26));
                     checkCode += code.ToString();
                 }
             }

@@ -2,7 +2,7 @@
  * Runs SQL against a local SQLite file through static helpers that each open their own connection,
  * run one command and close it again. Every helper catches all exceptions and returns 0 or null
  * instead. A caller therefore cannot tell a failed command from one that touched no rows or found
- * nothing. OpenConection feeds the other methods; when it returns null, the next call on the
+ * nothing. OpenConnection feeds the other methods; when it returns null, the next call on the
  * connection throws, and that exception is caught in the same way.
  */
 using System;
@@ -23,7 +23,7 @@ namespace TALDETOR.Utils
          /// <summary>
         /// 打开数据库连接
         /// </summary>
-        public static SQLiteConnection OpenConection()
+        public static SQLiteConnection OpenConnection()
         {
             try 
             {
@@ -44,7 +44,7 @@ namespace TALDETOR.Utils
         {
             try
             {
-                using (SQLiteConnection conn = OpenConection())
+                using (SQLiteConnection conn = OpenConnection())
                 {
                     SQLiteCommand command = conn.CreateCommand();
                     command.CommandText = commandText;
@@ -66,10 +66,9 @@ namespace TALDETOR.Utils
         /// </summary> 
         public static int ExecuteTransactNonQuery(string commandText, SQLiteParameter[] paras)
         {
-            int result = 0;
             try
             {
-                using (SQLiteConnection conn = OpenConection())
+                using (SQLiteConnection conn = OpenConnection())
                 {
                     // When the command or commit throws, disposing the uncommitted transaction rolls it back.
                     using (var transaction = conn.BeginTransaction())
@@ -78,7 +77,7 @@ namespace TALDETOR.Utils
                         {
                             command.CommandText = commandText;
                             if (paras != null && paras.Length > 0) command.Parameters.AddRange(paras);
-                            result = command.ExecuteNonQuery();
+                            int result = command.ExecuteNonQuery();
                             transaction.Commit();
                             conn.Close();
                             return result;
@@ -98,7 +97,7 @@ namespace TALDETOR.Utils
         {
             try
             {
-                using (SQLiteConnection conn = OpenConection())
+                using (SQLiteConnection conn = OpenConnection())
                 {
                     SQLiteCommand command = conn.CreateCommand();
                     command.CommandText = commandText;
@@ -122,17 +121,17 @@ namespace TALDETOR.Utils
         {
             try
             {
-                using (SQLiteConnection conn = OpenConection())
+                using (SQLiteConnection conn = OpenConnection())
                 {
                     SQLiteCommand command = conn.CreateCommand();
                     command.CommandText = commandText;
                     if (paras != null && paras.Length > 0) command.Parameters.AddRange(paras);
-                    using (SQLiteDataAdapter adaper = new SQLiteDataAdapter(command))
+                    using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(command))
                     {
                         DataSet data = new DataSet();
                         // Fill adds one DataTable for each result set, and only the first of them
                         // is returned.
-                        adaper.Fill(data);
+                        adapter.Fill(data);
                         if (data != null && data.Tables.Count > 0) return data.Tables[0];
                         return null;
                     }

@@ -62,9 +62,9 @@ namespace TALDETOR.Utils
                     speech.Volume = 100;
                     speech.Rate = 0;
                     speech.SetOutputToDefaultAudioDevice();
-                    PromptBuilder prb = new PromptBuilder();
-                    prb.AppendText(text);
-                    speech.Speak(prb);
+                    PromptBuilder prompt = new PromptBuilder();
+                    prompt.AppendText(text);
+                    speech.Speak(prompt);
                 }
             }
             catch { ; }

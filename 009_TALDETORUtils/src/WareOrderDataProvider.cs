@@ -45,12 +45,12 @@ namespace TALDETOR.Utils
         private static List<string> idList = new List<string>();
 
         /// <summary>
-        /// close1 and close2 hold the previous and the new LastClose of the order being updated;
+        /// oldClose and newClose hold the previous and the new LastClose of the order being updated;
         /// both are written and read inside the dispatcher callback.
         /// </summary>
-        private static float close1 = 0;
+        private static float oldClose = 0;
 
-        private static float close2 = 0;
+        private static float newClose = 0;
         /// <summary>
         /// 是否可以从远程加载
         /// </summary>
@@ -110,9 +110,9 @@ namespace TALDETOR.Utils
             {
                 // The order array sits under a nested "content" key; without it, the pass ends and
                 // leaves DataList untouched.
-                JToken jtoken = jr.Content["content"];
-                if (jtoken == null) return;
-                idList = jtoken.Select(p => p["OrderID"] + "").ToList();
+                JToken orders = jr.Content["content"];
+                if (orders == null) return;
+                idList = orders.Select(p => p["OrderID"] + "").ToList();
                 // ToList takes a snapshot first, so removing items does not change the collection
                 // while it is being enumerated.
                 foreach (var order in DataList.Where(p => !idList.Contains(p.OrderID)).ToList())
@@ -125,7 +125,7 @@ namespace TALDETOR.Utils
                     }));                     
                 }
               
-                foreach (var item in jtoken)
+                foreach (var item in orders)
                 {
                     exists = false;
                     // Linear search by OrderID string; break stops it at the first match.
@@ -141,18 +141,18 @@ namespace TALDETOR.Utils
                                 // remaining items are still processed.
                                 Application.Current.Dispatcher.Invoke(new Action(() =>
                                 {
-                                    close1 = Converter.ToFloat(order.LastClose, 0);
-                                    close2 = Converter.ToFloat(item["LastClose"]+"", 0);
+                                    oldClose = Converter.ToFloat(order.LastClose, 0);
+                                    newClose = Converter.ToFloat(item["LastClose"]+"", 0);
                                     // The old close is compared with the new one. For example,
                                     // 10.5 then 10.2 gives Blue with a down arrow, an unchanged
                                     // close gives Red with no arrow, and a rise gives Red with an
                                     // up arrow.
-                                    if (close1 > close2)
+                                    if (oldClose > newClose)
                                     {
                                         order.ColorClose = "Blue";
                                         order.Arrow = "▼";
                                     }
-                                    else if (close1 == close2)
+                                    else if (oldClose == newClose)
                                     {
                                         order.ColorClose = "Red";
                                         order.Arrow = "";
