@@ -158,7 +158,7 @@ namespace TALDETOR.Base
             if (CanResize && e.ChangedButton == MouseButton.Left)
             {
                 IntPtr handle = new WindowInteropHelper(this).Handle;
-                if (e.GetPosition(this).Y >= (this.Height - 10) && p.X >= (this.Width - 10))
+                if (p.Y >= (this.Height - 10) && p.X >= (this.Width - 10))
                 {
                     // WPF's mouse capture is released first so the system's sizing loop can take
                     // over the mouse.
