@@ -68,9 +68,9 @@ namespace TALDETOR.News
             // later and are not caught here.
             try
             {
-                NameValueCollection Parameter = new NameValueCollection();
-                Parameter.Add("RequestType", "AnnounceList");
-                HttpHelper.DownloadStringAsync(Parameter, delegate(object sender, System.Net.DownloadStringCompletedEventArgs e)
+                NameValueCollection parameters = new NameValueCollection();
+                parameters.Add("RequestType", "AnnounceList");
+                HttpHelper.DownloadStringAsync(parameters, delegate(object sender, System.Net.DownloadStringCompletedEventArgs e)
                 {
                     // A transport error, an unparsable reply, or a Success value other than the
                     // string "true" leaves the current rows on screen.
@@ -78,14 +78,13 @@ namespace TALDETOR.News
                     {
                         return;
                     }
-                    JsonResult reponse = JsonHelper.DeserializeResult(e.Result);
-                    if (reponse != null)
+                    JsonResult response = JsonHelper.DeserializeResult(e.Result);
+                    if (response != null)
                     {
-                        if (reponse.Success == "true")
+                        if (response.Success == "true")
                         {
                             newsList.Clear();
-                            JToken ja = reponse.Content;
-                            DateTime dt = DateTime.Now;
+                            JToken ja = response.Content;
                             if (ja != null)
                             {
                                 foreach (JToken jo in ja)

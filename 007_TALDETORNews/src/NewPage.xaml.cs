@@ -82,25 +82,24 @@ namespace TALDETOR.News
         {
             try
             {
-                NameValueCollection Parameter = new NameValueCollection();
-                Parameter.Add("RequestType", "getnewsbytype");
-                Parameter.Add("typeid", "1");
-                HttpHelper.DownloadStringAsync(Parameter, delegate(object sender, System.Net.DownloadStringCompletedEventArgs e)
+                NameValueCollection parameters = new NameValueCollection();
+                parameters.Add("RequestType", "getnewsbytype");
+                parameters.Add("typeid", "1");
+                HttpHelper.DownloadStringAsync(parameters, delegate(object sender, System.Net.DownloadStringCompletedEventArgs e)
                 {
                     if (HttpHelper.ExceptionOccur(e))
                     {
                         return;
                     }
-                    JsonResult reponse = JsonHelper.DeserializeResult(e.Result);
-                    if (reponse != null)
+                    JsonResult response = JsonHelper.DeserializeResult(e.Result);
+                    if (response != null)
                     {
-                        if (reponse.Success == "true")
+                        if (response.Success == "true")
                         {
                             // Cleared only once the reply reports success, so a failed refresh
                             // keeps the previous rows.
                             newsList.Clear();
-                            JToken ja = reponse.Content;
-                            DateTime dt = DateTime.Now;
+                            JToken ja = response.Content;
                             if (ja != null)
                             {
                                 foreach (JToken jo in ja)

@@ -64,19 +64,18 @@ namespace TALDETOR.News
                 // The reused parameter collection is emptied before each request so keys from the
                 // previous item do not carry over.
                 paras.Clear();
-                NewsInfo ci = newsList[selectedIndex];
+                NewsInfo news = newsList[selectedIndex];
                 // A cached body is shown without the "• " prefix that a freshly fetched one gets.
-                if (!string.IsNullOrEmpty(ci.Content))
+                if (!string.IsNullOrEmpty(news.Content))
                 {
-                    this.txtTitle.Text = ci.Title;
-                    webBrowser1.DocumentText = ci.Content;
+                    this.txtTitle.Text = news.Title;
+                    webBrowser1.DocumentText = news.Content;
                     return;
                 }
-                paras.Clear();
 
                 if (type == 0)
                 {
-                    paras.Add("id", ci.ID.ToString());
+                    paras.Add("id", news.ID);
                     paras.Add("RequestType", "getnewsinfobyid");
                     // Waits for the response; if the request fails or the reply is not successful,
                     // the previous item's title and page stay on screen.
@@ -86,10 +85,10 @@ namespace TALDETOR.News
                     {
                         if (jr.Success == "true")
                         {
-                            ci.Content = jr.Content["Info"] + "";
-                            this.txtTitle.Text = "• " + ci.Title;
+                            news.Content = jr.Content["Info"] + "";
+                            this.txtTitle.Text = "• " + news.Title;
 
-                            webBrowser1.DocumentText = ci.Content;
+                            webBrowser1.DocumentText = news.Content;
                         }
                     }
                 }
@@ -97,7 +96,7 @@ namespace TALDETOR.News
                 {
                     // Announcements use a different id key, request type and JSON field
                     // ("MsgBody") from news.
-                    paras.Add("aid", ci.ID.ToString());
+                    paras.Add("aid", news.ID);
                     paras.Add("RequestType", "announce");
                     string data = HttpHelper.DownloadString(paras);
                     JsonResult jr = JsonHelper.DeserializeResult(data);
@@ -105,10 +104,10 @@ namespace TALDETOR.News
                     {
                         if (jr.Success == "true")
                         {
-                            ci.Content = jr.Content["MsgBody"] + "";
-                            this.txtTitle.Text = "• " + ci.Title;
+                            news.Content = jr.Content["MsgBody"] + "";
+                            this.txtTitle.Text = "• " + news.Title;
 
-                            webBrowser1.DocumentText = ci.Content;
+                            webBrowser1.DocumentText = news.Content;
                         }
                     }
                 }
