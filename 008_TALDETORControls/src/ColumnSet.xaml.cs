@@ -43,7 +43,7 @@ namespace TALDETOR.Controls
             //取得数据表格
 
             this.dgv = dgv;
-            Thickness thk = new Thickness(5, 10, 5, 0);
+            Thickness margin = new Thickness(5, 10, 5, 0);
 
             // A column starts ticked only when it is Visible, so Hidden and Collapsed columns both
             // start unticked.
@@ -53,7 +53,7 @@ namespace TALDETOR.Controls
                 ck.Content = col.Header.ToString();
                 // The Tag link lets OK find the column again without matching on header text.
                 ck.Tag = col;
-                ck.Margin = thk;
+                ck.Margin = margin;
                 if (col.Visibility == Visibility.Visible)
                     ck.IsChecked = true;
                 panel.Children.Add(ck);
@@ -70,11 +70,9 @@ namespace TALDETOR.Controls
         /// </summary>
         private void SetCheckStatus(object sender, RoutedEventArgs e)
         {
-            string tag;
-
-            tag = (sender as Button).Content.ToString();
+            string caption = (sender as Button).Content.ToString();
             CheckBox ck;
-            if (tag == "全选")
+            if (caption == "全选")
             {
                 foreach (var item in panel.Children)
                 {

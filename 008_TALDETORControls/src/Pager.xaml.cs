@@ -158,8 +158,8 @@ namespace TALDETOR.Controls
         {
             if (e.Key == Key.Enter)
             {
-                int num = 0;
-                if (!int.TryParse(txtPageIndex.Text.Trim(), out num))
+                int page = 0;
+                if (!int.TryParse(txtPageIndex.Text.Trim(), out page))
                 {
                     txtPageIndex.Text = pageIndex.ToString();
                     return;
@@ -169,9 +169,9 @@ namespace TALDETOR.Controls
                     // Input is clamped and written back. With pageCount 5, typing 9 shows and
                     // selects 5, typing 0 selects 1, and text that is not a number restores the
                     // current page.
-                    if (num < 1) { txtPageIndex.Text = "1"; num = 1; }
-                    if (num >= pageCount) { txtPageIndex.Text = pageCount.ToString(); num = pageCount; }
-                    this.PageIndex = num;
+                    if (page < 1) { txtPageIndex.Text = "1"; page = 1; }
+                    if (page >= pageCount) { txtPageIndex.Text = pageCount.ToString(); page = pageCount; }
+                    this.PageIndex = page;
                 }
             }
         }
