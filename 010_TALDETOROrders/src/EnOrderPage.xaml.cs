@@ -34,7 +34,7 @@ namespace TALDETOR.Orders
         /// </summary>
         public event MouseButtonEventHandler CloseButtonClicked;
         /// <summary>
-        /// 在放按钮
+        /// 缩放按钮
         /// </summary>
         public event MouseButtonEventHandler SizingButtonClicked;
 
@@ -140,24 +140,24 @@ namespace TALDETOR.Orders
 
             // Blocks only the worker thread; when Success is not "true", dataList is left
             // untouched.
-            var s = HttpHelper.DownloadString(paras);
-            var jr = JsonHelper.DeserializeResult(s);
+            var text = HttpHelper.DownloadString(paras);
+            var jr = JsonHelper.DeserializeResult(text);
             if (jr != null && jr.Success == "true")
             {
                 // A missing "content" key yields null, and the grid keeps its current rows.
-                var ja = jr.Content["content"];
-                if (ja == null) return;
+                var orders = jr.Content["content"];
+                if (orders == null) return;
 
                 //数据id列表
-                idList = ja.Select(p => p["OrderID"] + "").ToList();
+                idList = orders.Select(p => p["OrderID"] + "").ToList();
                 //移除已删除的数据
-                var odis = dataList.Where(p => !idList.Contains(p.OrderID)).Select(p => p).ToList();
+                var removedOrders = dataList.Where(p => !idList.Contains(p.OrderID)).ToList();
                 // The rows to remove were copied into a list first, so dataList is not changed
                 // while Where is still enumerating it; concatenating with "" turns a missing
                 // OrderID into an empty string.
-                foreach (var oi in odis)
+                foreach (var removed in removedOrders)
                 {
-                    this.Dispatcher.Invoke(new Action(() => { dataList.Remove(oi); }));
+                    this.Dispatcher.Invoke(new Action(() => { dataList.Remove(removed); }));
                 }
 
 
@@ -166,14 +166,14 @@ namespace TALDETOR.Orders
 
                 // Each server item either updates the first row with the same OrderID and stops
                 // searching, or becomes a new row when no row matches.
-                foreach (var item in ja)//服务器返回的数据列表
+                foreach (var item in orders)//服务器返回的数据列表
                 {
                     exists = false;
 
-                    foreach (var order1 in dataList) //datalist属性字段绑定到datagrid上
+                    foreach (var row in dataList) //datalist属性字段绑定到datagrid上
                     {
                         //服务器返回的数据已存在数据列表中
-                        if (item["OrderID"] + "" == order1.OrderID)
+                        if (item["OrderID"] + "" == row.OrderID)
                         {
                             exists = true;
 
@@ -183,40 +183,40 @@ namespace TALDETOR.Orders
                                 // rows, and waits for it to finish.
                                 this.Dispatcher.Invoke(new Action(() =>
                                 {
-                                    order1.ProductID = item["ProductID"] + "";
-                                    order1.OrderID = item["OrderID"] + "";
-                                    order1.OrderNumber = item["OrderNum"] + "";
-                                    order1.OpenTime = item["OpenTime"] + "";
-                                    order1.ProductName = item["ProductName"] + "";
-                                    order1.OrderCount = item["OrderCount"] + "";
+                                    row.ProductID = item["ProductID"] + "";
+                                    row.OrderID = item["OrderID"] + "";
+                                    row.OrderNumber = item["OrderNum"] + "";
+                                    row.OpenTime = item["OpenTime"] + "";
+                                    row.ProductName = item["ProductName"] + "";
+                                    row.OrderCount = item["OrderCount"] + "";
                                     // A Deal of "True" or "true" becomes 买 and any other value 卖;
                                     // an EntrustType of "0" becomes 限价交易 and anything else 止损交易.
-                                    order1.Deal = (item["Deal"] + "").ToLower() == "true" ? "买" : "卖";
-                                    order1.OpenPrice = item["OpenPrice"] + "";
-                                    order1.Profit = item["Profit"] + "";
-                                    order1.Loss = item["Loss"] + "";
-                                    order1.EntrustType = item["EntrustType"] + "" == "0" ? "限价交易" : "止损交易";
-                                    order1.ProductCode = item["ProductCode"] + "";
+                                    row.Deal = (item["Deal"] + "").ToLower() == "true" ? "买" : "卖";
+                                    row.OpenPrice = item["OpenPrice"] + "";
+                                    row.Profit = item["Profit"] + "";
+                                    row.Loss = item["Loss"] + "";
+                                    row.EntrustType = item["EntrustType"] + "" == "0" ? "限价交易" : "止损交易";
+                                    row.ProductCode = item["ProductCode"] + "";
                                     // Joins the order id, product id and raw EntrustType; ids
                                     // "101" and "7" with type 0 give "101,7,0".
-                                    order1.IdPidTypeId = order1.OrderID + "," + order1.ProductID + "," + item["EntrustType"];
+                                    row.IdPidTypeId = row.OrderID + "," + row.ProductID + "," + item["EntrustType"];
 
                                     // Must run before Distance is overwritten, since it compares
                                     // the previous distance with the new one: a drop from 12.5 to
                                     // 10 shows Green, and a rise from 10 to 12.5, or no change,
                                     // shows Red.
-                                    if (Converter.ToFloat(order1.Distance, 0) > Converter.ToFloat(item["Distance"] + "", 0))
-                                        order1.ColorClose = "Green";
+                                    if (Converter.ToFloat(row.Distance, 0) > Converter.ToFloat(item["Distance"] + "", 0))
+                                        row.ColorClose = "Green";
                                     else
-                                        order1.ColorClose = "Red";
+                                        row.ColorClose = "Red";
 
-                                    order1.Distance = item["Distance"] + "";
+                                    row.Distance = item["Distance"] + "";
                                     // A user without AllowTrade always gets IsSell "False", which
                                     // keeps both menu items disabled for every row.
                                     if (!user.AllowTrade)
-                                        order1.IsSell = "False";
+                                        row.IsSell = "False";
                                     else
-                                        order1.IsSell = item["IsSell"] + "";
+                                        row.IsSell = item["IsSell"] + "";
                                 }));
                             }
                             catch (Exception)
@@ -283,7 +283,7 @@ namespace TALDETOR.Orders
         }
 
         /// <summary>
-        /// 在放按钮
+        /// 缩放按钮
         /// </summary>
         private void TextBlock_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
@@ -334,14 +334,14 @@ namespace TALDETOR.Orders
         void ModifyEnOrder(string orderid)
         {
             //获取点击redit按钮
-            var eno = dataList.Where(p => p.OrderID == orderid).FirstOrDefault();
+            var order = dataList.Where(p => p.OrderID == orderid).FirstOrDefault();
 
             // The id may have left dataList if a poll removed the row, and then no window opens.
-            if (eno == null) return;
+            if (order == null) return;
 
             // ProductID must parse as an int; the dialog is modal and centred over the main
             // window.
-            ModifyEnOrder window = new ModifyEnOrder(eno, int.Parse(eno.ProductID));
+            ModifyEnOrder window = new ModifyEnOrder(order, int.Parse(order.ProductID));
             window.Owner = Application.Current.MainWindow;
             window.WindowStartupLocation = WindowStartupLocation.CenterOwner;//在父窗体中间
             window.ShowDialog();
@@ -369,10 +369,10 @@ namespace TALDETOR.Orders
                 var result = new ConfirmWindow("确定删除订单吗？", "提示").ShowDialog();
                 if (result.HasValue&&result.Value)
                 {
-                    NameValueCollection dic = new NameValueCollection() { { "RequestType", "DelOrder" }, { "OrderId", selectedOrder.OrderID } };
+                    NameValueCollection parameters = new NameValueCollection() { { "RequestType", "DelOrder" }, { "OrderId", selectedOrder.OrderID } };
                     // The row is not removed here; once the server stops returning this id, the
                     // next GetData removes it.
-                    HttpHelper.DownloadStringAsync(dic, (s, ev) =>
+                    HttpHelper.DownloadStringAsync(parameters, (s, ev) =>
                     {
                         if (HttpHelper.ExceptionOccur(ev))
                         {
@@ -420,8 +420,8 @@ namespace TALDETOR.Orders
             selectedOrder = grid1.SelectedItem as OrderInfo;
             if (selectedOrder != null)
             {
-                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true" ? true : false;
-                (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true" ? true : false;
+                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
+                (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
             }
             else
             {
@@ -440,8 +440,8 @@ namespace TALDETOR.Orders
             // selectedOrder.
             if (selectedOrder != null)
             {
-                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true" ? true : false;
-                (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true" ? true : false;
+                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
+                (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
             }
             else
             {

@@ -74,8 +74,8 @@ namespace TALDETOR.Orders
             paras.Add("orderType", "3");
             
             // The request sends RequestType "orderinfo" with orderType "3".
-            string content = HttpHelper.DownloadString(paras);
-            JsonResult jresult = JsonHelper.DeserializeResult(content);
+            string text = HttpHelper.DownloadString(paras);
+            JsonResult jresult = JsonHelper.DeserializeResult(text);
             if (jresult != null && jresult.Success == "true")
             {
                 // With no "content" array, the method returns early and the grid already shows the
@@ -84,8 +84,8 @@ namespace TALDETOR.Orders
                 {
                     return;
                 }
-                JToken jorder = jresult.Content["content"];
-                foreach (JToken item in jorder)
+                JToken orders = jresult.Content["content"];
+                foreach (JToken item in orders)
                 {
                     OrderInfo order = new OrderInfo();
                     // A field missing from the item gives null, and null + "" becomes "", so every

@@ -98,7 +98,7 @@ namespace TALDETOR.Orders
                     return;
                 }
 
-                GetData(true);
+                GetData();
                 System.Threading.Thread.Sleep(Config.SleepInterval);
             }
         }
@@ -119,7 +119,7 @@ namespace TALDETOR.Orders
         /// Requests RequestType "orderinfo" with orderType "1". If the reply fails to parse, is not
         /// successful, or has no "content", the method returns and the grid keeps its current rows.
         /// </summary>
-        private void GetData(bool flag)
+        private void GetData()
         {
             idList.Clear();
             //设置参数
@@ -127,28 +127,28 @@ namespace TALDETOR.Orders
             paras.Add("RequestType", "orderinfo");
             paras.Add("orderType", "1");
             //获取数据并解析
-            var str = HttpHelper.DownloadString(paras);
-            var result = JsonHelper.DeserializeResult(str);
+            var text = HttpHelper.DownloadString(paras);
+            var result = JsonHelper.DeserializeResult(text);
 
             //数据解析成功
             if (result != null && result.Success == "true")
             {
                 //获取数据
-                JToken array = result.Content["content"];
-                if (array == null) return;
+                JToken orders = result.Content["content"];
+                if (orders == null) return;
 
                 // string.Format with "{0}" turns each token into text, and a missing token into an
                 // empty string, so IDs compare as plain strings.
-                this.idList = array.Select(p => string.Format("{0}", p["OrderID"])).ToList();
+                this.idList = orders.Select(p => string.Format("{0}", p["OrderID"])).ToList();
 
                 // ToList copies the rows to remove before any removal, so dataList is not changed
                 // while the Where query still enumerates it.
-                foreach (var oi in dataList.Where(p=>!idList.Contains(p.OrderID)).Select(p=>p).ToList())
+                foreach (var removed in dataList.Where(p=>!idList.Contains(p.OrderID)).ToList())
                 {
-                    this.Dispatcher.Invoke(new Action(() => { this.dataList.Remove(oi); }));
+                    this.Dispatcher.Invoke(new Action(() => { this.dataList.Remove(removed); }));
                 }
 
-                foreach (var item in array)
+                foreach (var item in orders)
                 {
                     exists = false;
                     // Only the first row with a matching OrderID is updated, because of the break
@@ -165,18 +165,18 @@ namespace TALDETOR.Orders
                             {
                                 this.Dispatcher.Invoke(new Action(() =>
                                     {
-                                        // close1 holds the price shown before this refresh and
-                                        // close2 the new one. For example, 10.5 then 10.2 gives
+                                        // oldClose holds the price shown before this refresh and
+                                        // newClose the new one. For example, 10.5 then 10.2 gives
                                         // Blue with ▼, 10.2 then 10.5 gives Red with ▲, and equal
                                         // prices give Red with no arrow.
-                                        this.close1 = Converter.ToFloat(order.LastClose, 0f);
-                                        this.close2 = Converter.ToFloat(string.Format("{0}", item["LastClose"]), 0f);
-                                        if (this.close1 > this.close2)
+                                        this.oldClose = Converter.ToFloat(order.LastClose, 0f);
+                                        this.newClose = Converter.ToFloat(string.Format("{0}", item["LastClose"]), 0f);
+                                        if (this.oldClose > this.newClose)
                                         {
                                             order.ColorClose = "Blue";
                                             order.Arrow = "▼";
                                         }
-                                        else if (this.close1 == this.close2)
+                                        else if (this.oldClose == this.newClose)
                                         {
                                             order.ColorClose = "Red";
                                             order.Arrow = "";
@@ -239,7 +239,7 @@ namespace TALDETOR.Orders
                                             order.ColorNet = "Red";
                                         // Joins order ID, product ID and "1" with commas; order
                                         // 1001 for product 25 gives "1001,25,1".
-                                        order.IdPidTypeId = order.OrderID + "," + order.ProductID + "," + "1";
+                                        order.IdPidTypeId = order.OrderID + "," + order.ProductID + ",1";
                                     }));
                                 
                             }
@@ -286,7 +286,7 @@ namespace TALDETOR.Orders
                             order.ColorNet = "Blue";
                         order.ColorClose = "Red";
                         order.LastClose = string.Format("{0}", item["LastClose"]);
-                        order.IdPidTypeId = order.OrderID + "," + order.ProductID + "," + "1";
+                        order.IdPidTypeId = order.OrderID + "," + order.ProductID + ",1";
                         if (!user.AllowTrade)
                         {
                             order.IsSell = "False";
@@ -305,8 +305,8 @@ namespace TALDETOR.Orders
         /// Scratch values for the price comparison; they are written and read only inside the
         /// dispatcher callback on the UI thread.
         /// </summary>
-        float close1 = 0f;
-        float close2 = 0f;
+        float oldClose = 0f;
+        float newClose = 0f;
 
         /// <summary>
         /// 表头的设置按钮
@@ -358,9 +358,9 @@ namespace TALDETOR.Orders
             if (order == null) return;
             // ProductID must parse as an integer here, and nothing opens if no product in
             // DataProvider.ProductList has that ID.
-            ProductInfo p = DataProvider.ProductList.Where(p2 => p2.ProductId == Convert.ToInt32(order.ProductID)).FirstOrDefault();
-            if (p == null) return;
-            Modify(order, p);
+            ProductInfo product = DataProvider.ProductList.Where(p => p.ProductId == Convert.ToInt32(order.ProductID)).FirstOrDefault();
+            if (product == null) return;
+            Modify(order, product);
         }
 
         /// <summary>
@@ -404,9 +404,9 @@ namespace TALDETOR.Orders
             string key = (sender as MenuItem).Header.ToString();
             if (key == "编辑")
             {
-                ProductInfo p = DataProvider.ProductList.Where(p2 => p2.ProductId == Convert.ToInt32(selectedOrder.ProductID)).FirstOrDefault();
-                if (p == null) return;
-                Modify(selectedOrder, p);
+                ProductInfo product = DataProvider.ProductList.Where(p => p.ProductId == Convert.ToInt32(selectedOrder.ProductID)).FirstOrDefault();
+                if (product == null) return;
+                Modify(selectedOrder, product);
             }
             else if (key == "平仓")
             {
@@ -436,12 +436,12 @@ namespace TALDETOR.Orders
             this.selectedOrder = this.grid1.SelectedItem as OrderInfo;
             if (selectedOrder != null)
             {
-                ((menu.Items[0] as MenuItem)).IsEnabled = (selectedOrder.IsSell??"").ToLower() == "true";
+                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell??"").ToLower() == "true";
                 (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
             }
             else
             {
-                ((menu.Items[0] as MenuItem)).IsEnabled = false;
+                (menu.Items[0] as MenuItem).IsEnabled = false;
                 (menu.Items[1] as MenuItem).IsEnabled = false;
             }
         }
@@ -454,12 +454,12 @@ namespace TALDETOR.Orders
         {
             if (selectedOrder != null)
             {
-                ((menu.Items[0] as MenuItem)).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
+                (menu.Items[0] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
                 (menu.Items[1] as MenuItem).IsEnabled = (selectedOrder.IsSell ?? "").ToLower() == "true";
             }
             else
             {
-                ((menu.Items[0] as MenuItem)).IsEnabled = false;
+                (menu.Items[0] as MenuItem).IsEnabled = false;
                 (menu.Items[1] as MenuItem).IsEnabled = false;
             }
         }
