@@ -46,29 +46,29 @@ namespace TALDETOR.Products
         /// <summary>
         /// 需要修改的订单
         /// </summary>
-        OrderInfo currentOder = null;
+        OrderInfo currentOrder = null;
 
         /// <summary>
         /// Shared scratch fields reused across handlers; each handler overwrites them before
         /// reading, so no value carries meaning between calls.
         /// </summary>
-        decimal val = 0;
-        bool valid1 = true;
-        bool valid2 = true;
-        decimal value1;
-        decimal value2;
-        decimal prc;
-        float val1;
-        decimal dec;
+        decimal targetPrice = 0;
+        bool profitValid = true;
+        bool lossValid = true;
+        decimal profitOffset;
+        decimal lossOffset;
+        decimal enteredPrice;
+        float parsedFloat;
+        decimal parsedDecimal;
 
         /// <summary>
         /// Validity flags for volume, take-profit, stop-loss and price; SetTextBlock enables btnOk
         /// only when all four, plus the sign checks, hold.
         /// </summary>
-        bool isValidInput = true;
-        bool isValidInput1 = true;
-        bool isValidInput2 = true;
-        bool isValidInput3 = true;
+        bool isValidVolume = true;
+        bool isValidProfit = true;
+        bool isValidLoss = true;
+        bool isValidPrice = true;
 
         /// <summary>
         /// 构造函数
@@ -109,7 +109,7 @@ namespace TALDETOR.Products
         {
            // Only products whose IsBuy is the string "True" are offered; if none qualify the list
            // is empty and SetNumber returns early because SelectedItem stays null.
-           List<ProductInfo> products = TALDETOR.Utils.DataProvider.ProductList.Where(p => p.IsBuy == "True").Select(p => p).ToList<ProductInfo>();
+           List<ProductInfo> products = TALDETOR.Utils.DataProvider.ProductList.Where(p => p.IsBuy == "True").ToList();
 
            cbProducts.DisplayMemberPath = "ProductName";
            cbProducts.SelectedValuePath = "ProductId";
@@ -137,7 +137,7 @@ namespace TALDETOR.Products
         public void SetParameters(OrderInfo order, int productid)
         {
             // Stored first so btnOk_Click sends an edit request carrying this order's id.
-            currentOder = order;
+            currentOrder = order;
             cbProducts.SelectedValue = productid;
             cbProducts.IsEnabled = false;
             // SetNumber overwrites price, pips1 and pips2 with defaults, so the order's own values
@@ -402,7 +402,6 @@ namespace TALDETOR.Products
                 }
                 else
                 {
-                    Console.WriteLine( p.Buy + "," + p.Sell + "," + p.EntrustSize);
                     priceMinValue = decimal.Parse(p.Buy) + decimal.Parse(p.EntrustSize);
                     priceMaxValue = decimal.MaxValue;
 
@@ -430,15 +429,14 @@ namespace TALDETOR.Products
 
         private void cb1_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            // Short-circuit order means HasValue adds nothing; a null IsChecked counts as
-            // unchecked.
-            txtResult1.Visibility = cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            // A null IsChecked counts as unchecked.
+            txtResult1.Visibility = cb1.IsChecked.GetValueOrDefault() ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             SetTextBlock();
         }
 
         private void cb2_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            txtResult2.Visibility = cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            txtResult2.Visibility = cb2.IsChecked.GetValueOrDefault() ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             SetTextBlock();
         }
 
@@ -451,40 +449,40 @@ namespace TALDETOR.Products
         {
             try
             {
-                // Unparsable text falls back to 0, which then fails the val <= 0 check when used.
-                prc = string.IsNullOrEmpty(price.ContentText) ? price.Value : Converter.ToDecimal(price.ContentText, 0);
-                value1 = string.IsNullOrEmpty(pips1.ContentText) ? pips1.Value : Converter.ToDecimal(pips1.ContentText, 0);
-                value2 = string.IsNullOrEmpty(pips2.ContentText) ? pips2.Value : Converter.ToDecimal(pips2.ContentText, 0);
+                // Unparsable text falls back to 0, which then fails the targetPrice <= 0 check when used.
+                enteredPrice = string.IsNullOrEmpty(price.ContentText) ? price.Value : Converter.ToDecimal(price.ContentText, 0);
+                profitOffset = string.IsNullOrEmpty(pips1.ContentText) ? pips1.Value : Converter.ToDecimal(pips1.ContentText, 0);
+                lossOffset = string.IsNullOrEmpty(pips2.ContentText) ? pips2.Value : Converter.ToDecimal(pips2.ContentText, 0);
 
                 if (enType == 0)
                 {   // 开空
-                    valid1 = true;
-                    valid2 = true;
-                    if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue)
+                    profitValid = true;
+                    lossValid = true;
+                    if (cb1.IsChecked.GetValueOrDefault())
                     {   // 止盈
-                        val = prc + value1;
-                        txtrange2.Text = " = " + val + " ≤ " + prc;
+                        targetPrice = enteredPrice + profitOffset;
+                        txtrange2.Text = " = " + targetPrice + " ≤ " + enteredPrice;
                         // A resulting price of zero or below blocks submission, as does an offset
                         // outside its range.
-                        if (val <= 0 || !isValidInput1) valid1 = false;
+                        if (targetPrice <= 0 || !isValidProfit) profitValid = false;
                     }
                     else
                     {
-                        valid1 = true;
+                        profitValid = true;
                         txtrange2.Text = "";
                     }
-                    if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue)
+                    if (cb2.IsChecked.GetValueOrDefault())
                     {   // 止损
-                        val = prc + value2;
-                        txtrange4.Text = " = " + val + " ≥ " + prc;
-                        if (val <= 0 || !isValidInput2) valid2 = false;
+                        targetPrice = enteredPrice + lossOffset;
+                        txtrange4.Text = " = " + targetPrice + " ≥ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidLoss) lossValid = false;
                     }
                     else
                     {
-                        valid2 = true;
+                        lossValid = true;
                         txtrange4.Text = "";
                     }
-                    if (!valid1 || !valid2 || !isValidInput || !isValidInput3)
+                    if (!profitValid || !lossValid || !isValidVolume || !isValidPrice)
                     {
                         btnOk.IsEnabled = false;
                     }
@@ -495,31 +493,31 @@ namespace TALDETOR.Products
                 }
                 else if (enType == 1)
                 {   // 开多
-                    valid1 = true;
-                    valid2 = true;
-                    if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue)
+                    profitValid = true;
+                    lossValid = true;
+                    if (cb1.IsChecked.GetValueOrDefault())
                     {   // 止盈
-                        val = prc + value1;
-                        txtrange2.Text = " = " + val + " ≥ " + prc;
-                        if (val <= 0 || !isValidInput1) valid1 = false;
+                        targetPrice = enteredPrice + profitOffset;
+                        txtrange2.Text = " = " + targetPrice + " ≥ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidProfit) profitValid = false;
                     }
                     else
                     {
-                        valid1 = true;
+                        profitValid = true;
                         txtrange2.Text = "";
                     }
-                    if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue)
+                    if (cb2.IsChecked.GetValueOrDefault())
                     {   // 止损
-                        val = prc + value2;
-                        txtrange4.Text = " = " + val + " ≤ " + prc;
-                        if (val <= 0 || !isValidInput2) valid2 = false;
+                        targetPrice = enteredPrice + lossOffset;
+                        txtrange4.Text = " = " + targetPrice + " ≤ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidLoss) lossValid = false;
                     }
                     else
                     {
-                        valid2 = true;
+                        lossValid = true;
                         txtrange4.Text = "";
                     }
-                    if (!valid1 || !valid2 || !isValidInput || !isValidInput3)
+                    if (!profitValid || !lossValid || !isValidVolume || !isValidPrice)
                     {
                         btnOk.IsEnabled = false;
                     }
@@ -530,31 +528,31 @@ namespace TALDETOR.Products
                 }
                 else if (enType == 2)
                 {   // 卖出
-                    valid1 = true;
-                    valid2 = true;
-                    if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue)
+                    profitValid = true;
+                    lossValid = true;
+                    if (cb1.IsChecked.GetValueOrDefault())
                     {   // 止盈
-                        val = prc + value1;
-                        txtrange2.Text = " = " + val + " ≤ " + prc;
-                        if (val <= 0 || !isValidInput1) valid1 = false;
+                        targetPrice = enteredPrice + profitOffset;
+                        txtrange2.Text = " = " + targetPrice + " ≤ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidProfit) profitValid = false;
                     }
                     else
                     {
-                        valid1 = true;
+                        profitValid = true;
                         txtrange2.Text = "";
                     }
-                    if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue)
+                    if (cb2.IsChecked.GetValueOrDefault())
                     {   // 止损
-                        val = prc + value2;
-                        txtrange4.Text = " = " + val + " ≥ " + prc;
-                        if (val <= 0 || !isValidInput2) valid2 = false;
+                        targetPrice = enteredPrice + lossOffset;
+                        txtrange4.Text = " = " + targetPrice + " ≥ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidLoss) lossValid = false;
                     }
                     else
                     {
-                        valid2 = true;
+                        lossValid = true;
                         txtrange4.Text = "";
                     }
-                    if (!valid1 || !valid2 || !isValidInput || !isValidInput3)
+                    if (!profitValid || !lossValid || !isValidVolume || !isValidPrice)
                     {
                         btnOk.IsEnabled = false;
                     }
@@ -565,31 +563,31 @@ namespace TALDETOR.Products
                 }
                 else if (enType == 3)
                 {
-                    valid1 = true;
-                    valid2 = true;
-                    if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue)
+                    profitValid = true;
+                    lossValid = true;
+                    if (cb1.IsChecked.GetValueOrDefault())
                     {   // 止盈
-                        val = prc + value1;
-                        txtrange2.Text = " = " + val + " ≥ " + prc;
-                        if (val <= 0 || !isValidInput1) valid1 = false;
+                        targetPrice = enteredPrice + profitOffset;
+                        txtrange2.Text = " = " + targetPrice + " ≥ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidProfit) profitValid = false;
                     }
                     else 
                     {
                         txtrange2.Text = "";
-                        valid1 = true;
+                        profitValid = true;
                     }
-                    if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue)
+                    if (cb2.IsChecked.GetValueOrDefault())
                     {   // 止损
-                        val = prc + value2;
-                        txtrange4.Text = " = " + val + " ≤ " + prc;
-                        if (val <= 0 || !isValidInput2) valid2 = false;
+                        targetPrice = enteredPrice + lossOffset;
+                        txtrange4.Text = " = " + targetPrice + " ≤ " + enteredPrice;
+                        if (targetPrice <= 0 || !isValidLoss) lossValid = false;
                     }
                     else
                     {
-                        valid2 = true;
+                        lossValid = true;
                         txtrange4.Text = "";
                     }
-                    if (!valid1 || !valid2 || !isValidInput || !isValidInput3)
+                    if (!profitValid || !lossValid || !isValidVolume || !isValidPrice)
                     {
                         btnOk.IsEnabled = false;
                     }
@@ -634,8 +632,8 @@ namespace TALDETOR.Products
                 else if (len > scale) return false;
                 try
                 {
-                    val1 = float.Parse(str);
-                    return val1 >= min && val1 <= max;
+                    parsedFloat = float.Parse(str);
+                    return parsedFloat >= min && parsedFloat <= max;
                 }
                 catch (Exception)
                 {
@@ -646,8 +644,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    val1 = float.Parse(str);
-                    return val1 >= min && val1 <= max;
+                    parsedFloat = float.Parse(str);
+                    return parsedFloat >= min && parsedFloat <= max;
                 }
                 catch
                 {
@@ -680,8 +678,8 @@ namespace TALDETOR.Products
                 else if (len > scale) return false;
                 try
                 {
-                    dec = decimal.Parse(str);
-                    return dec >= min && dec <= max;
+                    parsedDecimal = decimal.Parse(str);
+                    return parsedDecimal >= min && parsedDecimal <= max;
                 }
                 catch (Exception)
                 {
@@ -692,8 +690,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    dec = decimal.Parse(str);
-                    return dec >= min && dec <= max;
+                    parsedDecimal = decimal.Parse(str);
+                    return parsedDecimal >= min && parsedDecimal <= max;
                 }
                 catch
                 {
@@ -705,60 +703,60 @@ namespace TALDETOR.Products
         private void volume_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Checks the typed text; ValueChanged below checks the committed value, so both paths
-            // keep isValidInput current.
-            isValidInput = TestNumber(user.Scale, volume.ContentText, user.MaxVolume, user.MinVolume);
-            volume.Foreground = isValidInput ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            // keep isValidVolume current.
+            isValidVolume = TestNumber(user.Scale, volume.ContentText, user.MaxVolume, user.MinVolume);
+            volume.Foreground = isValidVolume ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
 
         private void volume_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput = TestNumber(user.Scale, volume.Value.ToString(), user.MaxVolume, user.MinVolume);
-            volume.Foreground = isValidInput ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidVolume = TestNumber(user.Scale, volume.Value.ToString(), user.MaxVolume, user.MinVolume);
+            volume.Foreground = isValidVolume ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock(); 
         }
 
         private void price_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            isValidInput3 = TestNumber(user.Scale, price.ContentText, priceMaxValue, priceMinValue);
-            price.Foreground = isValidInput3 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidPrice = TestNumber(user.Scale, price.ContentText, priceMaxValue, priceMinValue);
+            price.Foreground = isValidPrice ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
         private void price_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput3 = TestNumber(user.Scale, price.Value.ToString(), priceMaxValue, priceMinValue);
-            price.Foreground = isValidInput3 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidPrice = TestNumber(user.Scale, price.Value.ToString(), priceMaxValue, priceMinValue);
+            price.Foreground = isValidPrice ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
         private void pips1_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
-            pips1.Foreground = isValidInput1 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidProfit = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
+            pips1.Foreground = isValidProfit ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
         private void pips1_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
-            pips1.Foreground = isValidInput1 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidProfit = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
+            pips1.Foreground = isValidProfit ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
 
         private void pips2_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            isValidInput2 = TestNumber(user.Scale, pips2.ContentText, pips2MaxValue, pips2MinValue);
-            pips2.Foreground = isValidInput2 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidLoss = TestNumber(user.Scale, pips2.ContentText, pips2MaxValue, pips2MinValue);
+            pips2.Foreground = isValidLoss ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
         private void pips2_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput2 = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
-            pips2.Foreground = isValidInput2 ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
+            isValidLoss = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
+            pips2.Foreground = isValidLoss ? System.Windows.Media.Brushes.Black : System.Windows.Media.Brushes.Red;
             SetTextBlock();
         }
 
@@ -772,12 +770,12 @@ namespace TALDETOR.Products
         {
             // Re-checked here because a zero offset can pass the range checks when its limit size
             // is zero.
-            if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue && pips1.Value == 0)
+            if (cb1.IsChecked.GetValueOrDefault() && pips1.Value == 0)
             {   // 止盈
                 PopupManager.ShowDialog("您已勾选止盈，则止盈值不能为0", PopupStyle.Warning, "提示");
                 return;
             }
-            if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue && pips2.Value == 0)
+            if (cb2.IsChecked.GetValueOrDefault() && pips2.Value == 0)
             {   // 止损
                 PopupManager.ShowDialog("您已勾选止损，则止损值不能为0", PopupStyle.Warning, "提示");
                 return;
@@ -790,7 +788,7 @@ namespace TALDETOR.Products
             if (p == null) return;
 
 
-            decimal openprice = price.Value;
+            decimal priceValue = price.Value;
 
             string deal = "true";
 
@@ -801,59 +799,59 @@ namespace TALDETOR.Products
             else
                 deal = "false";
 
-            string OrderCount = volume.Value.ToString();
-            string ProductId = p.ProductId.ToString();
+            string orderCount = volume.Value.ToString();
+            string productId = p.ProductId.ToString();
 
 
-            string OpenPrice = "";
-            string NowPrice = "";
+            string openPrice = "";
+            string nowPrice = "";
             if (deal == "true")
             {
-                OpenPrice = openprice.ToString();
-                NowPrice = p.Buy.ToString();
+                openPrice = priceValue.ToString();
+                nowPrice = p.Buy;
             }
             else
             {
-                OpenPrice = openprice.ToString();
-                NowPrice = p.Sell.ToString();
+                openPrice = priceValue.ToString();
+                nowPrice = p.Sell;
             }
 
 
 
-            string Profit = pips1.Value.ToString();
-            string Loss = pips2.Value.ToString();
+            string profit = pips1.Value.ToString();
+            string loss = pips2.Value.ToString();
 
-            string OrderType = "0";
+            string orderType = "0";
 
-            string EntrustType = "1";
+            string entrustType = "1";
 
             if (enType == 2 || enType == 3)
-                EntrustType = "0";
+                entrustType = "0";
 
             NameValueCollection values = new NameValueCollection();
-            if (currentOder != null)
+            if (currentOrder != null)
             {   // 修改订单
                 values.Add("RequestType", "editorder");
-                values.Add("OrderId", currentOder.OrderID);
+                values.Add("OrderId", currentOrder.OrderID);
             }
             else values.Add("RequestType", "createorder");
 
-            values.Add("nowprice", NowPrice);
-            values.Add("pid", ProductId);
+            values.Add("nowprice", nowPrice);
+            values.Add("pid", productId);
             values.Add("deal", deal);
-            values.Add("ordercount", OrderCount);
-            values.Add("openprice", OpenPrice);
+            values.Add("ordercount", orderCount);
+            values.Add("priceValue", openPrice);
             
             values.Add("opentime", user.EntrustDeadLineDate);
 
             // Offsets are sent only when their box is checked; the server then sees no field at
             // all rather than a zero.
-            if (cb1.IsChecked.GetValueOrDefault() && cb1.IsChecked.HasValue)
-                values.Add("profit", Profit);
-            if (cb2.IsChecked.GetValueOrDefault() && cb2.IsChecked.HasValue)
-                values.Add("loss", Loss);
-            values.Add("ordertype", OrderType);
-            values.Add("EntrustType", EntrustType);
+            if (cb1.IsChecked.GetValueOrDefault())
+                values.Add("profit", profit);
+            if (cb2.IsChecked.GetValueOrDefault())
+                values.Add("loss", loss);
+            values.Add("ordertype", orderType);
+            values.Add("EntrustType", entrustType);
 
             // Disabled during the request to stop duplicate submissions; every failure branch
             // turns it back on.
@@ -863,7 +861,7 @@ namespace TALDETOR.Products
 
                 if (TALDETOR.Utils.HttpHelper.ExceptionOccur(ev))
                 {
-                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
+                    if (currentOrder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
                     else PopupManager.ShowDialog("订单创建失败", PopupStyle.Warning, "失败");
 
                     btnOk.IsEnabled = true;
@@ -875,7 +873,7 @@ namespace TALDETOR.Products
                 {
                     if (jr.Success == "true")
                     {
-                        if (currentOder != null) PopupManager.ShowDialog("订单修改成功", PopupStyle.Success, "成功");
+                        if (currentOrder != null) PopupManager.ShowDialog("订单修改成功", PopupStyle.Success, "成功");
                         else PopupManager.ShowDialog("订单创建成功", PopupStyle.Success, "成功");
                         // The window is closed only on success, so the user can retry after any
                         // failure.
@@ -889,7 +887,7 @@ namespace TALDETOR.Products
                 }
                 else
                 {
-                    if (currentOder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
+                    if (currentOrder != null) PopupManager.ShowDialog("订单修改失败！", PopupStyle.Warning, "失败");
                     else PopupManager.ShowDialog("订单创建失败！", PopupStyle.Warning, "失败");
 
                     btnOk.IsEnabled = true;

@@ -19,7 +19,7 @@ namespace TALDETOR.Products
             InitializeComponent();
         }
         /// <summary>
-        /// 修改发货通知
+        /// 修改委托订单
         /// </summary>
         public ModifyEnOrder(OrderInfo order, int productid)
         {

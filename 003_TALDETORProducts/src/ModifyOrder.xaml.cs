@@ -32,20 +32,20 @@ namespace TALDETOR.Products
         /// <summary>
         /// Scratch result of the float TestNumber overload.
         /// </summary>
-        private float val1 = 0;
+        private float parsedFloat = 0;
         
-        private bool isValidInput1 = true;
+        private bool isValidProfit = true;
 
-        private bool isValidInput2 = true;
+        private bool isValidLoss = true;
         /// <summary>
-        /// val, temp and dec are scratch values shared by SetTextBlock and TestNumber; they carry
-        /// nothing between calls.
+        /// targetPrice, basePrice and parsedDecimal are scratch values shared by SetTextBlock and
+        /// TestNumber; they carry nothing between calls.
         /// </summary>
-        private decimal val = 0;
-        private bool valid1 = true;
-        private bool valid2 = true;
-        private decimal temp = 0;
-        private decimal dec = 0;
+        private decimal targetPrice = 0;
+        private bool profitValid = true;
+        private bool lossValid = true;
+        private decimal basePrice = 0;
+        private decimal parsedDecimal = 0;
 
         public ModifyOrder()
         {
@@ -138,8 +138,8 @@ namespace TALDETOR.Products
         {
             // KeyUp checks the raw typed text (ContentText), which can differ from Value while the
             // user is still typing. ValueChanged checks Value instead.
-            isValidInput2 = TestNumber(user.Scale, pips2.ContentText.ToString(), pips2MaxValue, pips2MinValue);
-            if (!isValidInput2)
+            isValidLoss = TestNumber(user.Scale, pips2.ContentText, pips2MaxValue, pips2MinValue);
+            if (!isValidLoss)
                 pips2.Foreground = System.Windows.Media.Brushes.Red;
             else
                 pips2.Foreground = System.Windows.Media.Brushes.Black;
@@ -148,8 +148,8 @@ namespace TALDETOR.Products
 
         private void pips2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput2 = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
-            if (!isValidInput2)
+            isValidLoss = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
+            if (!isValidLoss)
                 pips2.Foreground = System.Windows.Media.Brushes.Red;
             else
                 pips2.Foreground = System.Windows.Media.Brushes.Black;
@@ -158,8 +158,8 @@ namespace TALDETOR.Products
 
         private void pips1_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
-            if (!isValidInput1)
+            isValidProfit = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
+            if (!isValidProfit)
                 pips1.Foreground = System.Windows.Media.Brushes.Red;
             else
                 pips1.Foreground = System.Windows.Media.Brushes.Black;
@@ -167,8 +167,8 @@ namespace TALDETOR.Products
         }
         private void pips1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
-            if (!isValidInput1)
+            isValidProfit = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
+            if (!isValidProfit)
                 pips1.Foreground = System.Windows.Media.Brushes.Red;
             else
                 pips1.Foreground = System.Windows.Media.Brushes.Black;
@@ -185,23 +185,23 @@ namespace TALDETOR.Products
             try
             {
                 // An unchecked side always counts as valid, so only checked boxes can block OK.
-                valid1 = true;
-                valid2 = true;
+                profitValid = true;
+                lossValid = true;
                 if (order.Deal == "买")
                 {
                     if (cb1.IsChecked==true)
                     {
-                        temp = decimal.Parse(order.OpenPrice);
+                        basePrice = decimal.Parse(order.OpenPrice);
                         // Target price = open price + signed offset. Example: buy, OpenPrice
                         // "100.5", offset 0.5 gives " = 101.0 ≥ 100.5".
-                        val = temp + Convert.ToDecimal(pips1.ContentText);
-                            txtrange2.Text = " = " + val +" ≥ "+temp;
+                        targetPrice = basePrice + Convert.ToDecimal(pips1.ContentText);
+                            txtrange2.Text = " = " + targetPrice +" ≥ "+basePrice;
                         // A checked side is valid only if its resulting target price is not
                         // negative and the last TestNumber result for that box passed.
-                        if (val >= 0 && isValidInput1)
-                            valid1 = true;
+                        if (targetPrice >= 0 && isValidProfit)
+                            profitValid = true;
                         else
-                            valid1 = false;
+                            profitValid = false;
                     }
                     else
                     {
@@ -210,13 +210,13 @@ namespace TALDETOR.Products
 
                     if (cb2.IsChecked == true)
                     {
-                        temp = decimal.Parse(order.OpenPrice);
-                        val = temp + Convert.ToDecimal(pips2.ContentText);
-                        txtrange4.Text = " = " + val + " ≤ " + temp;
-                        if (val >= 0 && isValidInput2)
-                            valid2 = true;
+                        basePrice = decimal.Parse(order.OpenPrice);
+                        targetPrice = basePrice + Convert.ToDecimal(pips2.ContentText);
+                        txtrange4.Text = " = " + targetPrice + " ≤ " + basePrice;
+                        if (targetPrice >= 0 && isValidLoss)
+                            lossValid = true;
                         else
-                            valid2 = false;
+                            lossValid = false;
                     }
                     else
                     {
@@ -224,7 +224,7 @@ namespace TALDETOR.Products
                     }
 
                     
-                    if (valid1 && valid2)
+                    if (profitValid && lossValid)
                     {
                         btnOk.IsEnabled = true;
                     }
@@ -240,13 +240,13 @@ namespace TALDETOR.Products
                     // below the open price.
                     if (cb1.IsChecked == true)
                     {
-                        temp = decimal.Parse(order.OpenPrice);
-                        val =  temp + Convert.ToDecimal(pips1.ContentText);
-                        txtrange2.Text = " = " + val + " ≤ " + temp;
-                        if (val >= 0 && isValidInput1)
-                            valid1 = true;
+                        basePrice = decimal.Parse(order.OpenPrice);
+                        targetPrice =  basePrice + Convert.ToDecimal(pips1.ContentText);
+                        txtrange2.Text = " = " + targetPrice + " ≤ " + basePrice;
+                        if (targetPrice >= 0 && isValidProfit)
+                            profitValid = true;
                         else
-                            valid1 = false;
+                            profitValid = false;
                     }
                     else
                     {
@@ -255,13 +255,13 @@ namespace TALDETOR.Products
 
                     if (cb2.IsChecked == true)
                     {
-                        temp = decimal.Parse(order.OpenPrice);
-                        val = temp + Convert.ToDecimal(pips2.ContentText);
-                        txtrange4.Text = " = " + val+" ≥ "+temp;
-                        if (val >= 0 && isValidInput2)
-                            valid2 = true;
+                        basePrice = decimal.Parse(order.OpenPrice);
+                        targetPrice = basePrice + Convert.ToDecimal(pips2.ContentText);
+                        txtrange4.Text = " = " + targetPrice+" ≥ "+basePrice;
+                        if (targetPrice >= 0 && isValidLoss)
+                            lossValid = true;
                         else
-                            valid2 = false;
+                            lossValid = false;
                     }
                     else
                     {
@@ -269,7 +269,7 @@ namespace TALDETOR.Products
                     }
 
                    
-                    if (valid1 && valid2)
+                    if (profitValid && lossValid)
                     {
                         btnOk.IsEnabled = true;
                     }
@@ -336,8 +336,8 @@ namespace TALDETOR.Products
                     }
                     try
                     {
-                        val1 = float.Parse(str);
-                        return (val1 >= min && val1 <= max);
+                        parsedFloat = float.Parse(str);
+                        return (parsedFloat >= min && parsedFloat <= max);
                     }
                     catch (Exception)
                     {
@@ -350,8 +350,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    val1 = float.Parse(str);
-                    return (val1 >= min && val1 <= max);
+                    parsedFloat = float.Parse(str);
+                    return (parsedFloat >= min && parsedFloat <= max);
                 }
                 catch
                 {
@@ -395,8 +395,8 @@ namespace TALDETOR.Products
                     {
                       // decimal.Parse uses the current culture and throws on malformed text; the
                       // catch turns that into false.
-                      dec = decimal.Parse(str);
-                        return (dec >= min && dec <= max);
+                      parsedDecimal = decimal.Parse(str);
+                        return (parsedDecimal >= min && parsedDecimal <= max);
                     }
                     catch (Exception)
                     {
@@ -409,8 +409,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    dec = decimal.Parse(str);
-                    return (dec >= min && dec <= max);
+                    parsedDecimal = decimal.Parse(str);
+                    return (parsedDecimal >= min && parsedDecimal <= max);
                 }
                 catch
                 {
@@ -444,9 +444,9 @@ namespace TALDETOR.Products
                 // The current price is taken from the product's Buy quote for buy orders and its
                 // Sell quote for sell orders.
                 if (deal == "true")
-                    nowprice = product.Buy.ToString();
+                    nowprice = product.Buy;
                 else
-                    nowprice = product.Sell.ToString();
+                    nowprice = product.Sell;
 
                 string opentime = order.OpenTime;
                 // An unchecked take-profit or stop-loss is sent as "0".

@@ -25,20 +25,20 @@ namespace TALDETOR.Products
         decimal pips2MinValue;
         decimal pips2MaxValue;
 
-        float val1;
-        decimal dec;
+        float parsedFloat;
+        decimal parsedDecimal;
 
 
-        bool isValidInput = true;
-        bool isValidInput1 = true;
-        bool isValidInput2 = true;
+        bool isValidVolume = true;
+        bool isValidProfit = true;
+        bool isValidLoss = true;
 
-        decimal val = 0;
+        decimal targetPrice = 0;
 
-        bool valid1 = true;
-        bool valid2 = true;
+        bool profitValid = true;
+        bool lossValid = true;
 
-        decimal temp = 0;
+        decimal basePrice = 0;
 
         public OrderItem()
         {
@@ -71,7 +71,7 @@ namespace TALDETOR.Products
             // Only products whose IsBuy is the exact string "True" are listed; any other casing or
             // value hides the product. Selecting index 0 raises cbProducts_SelectionChanged, which
             // sets DataContext and the offset ranges before the user can touch anything.
-            var products = DataProvider.ProductList.Where(p =>p.IsBuy=="True").Select(p => p).ToList();
+            var products = DataProvider.ProductList.Where(p =>p.IsBuy=="True").ToList();
 
             cbProducts.DisplayMemberPath = "ProductName";
             cbProducts.SelectedValuePath = "ProductId";
@@ -193,10 +193,10 @@ namespace TALDETOR.Products
             try
             {
                 // The flags are reset on every call, so an unchecked offset never blocks the OK
-                // button. Only isValidInput, isValidInput1 and isValidInput2 carry state between
+                // button. Only isValidVolume, isValidProfit and isValidLoss carry state between
                 // calls.
-                valid1 = true;
-                valid2 = true;
+                profitValid = true;
+                lossValid = true;
            
                 if (cbType.SelectedIndex == 0) //买
                 {
@@ -205,17 +205,17 @@ namespace TALDETOR.Products
                         // The shown target is the current price plus the raw offset text. Example:
                         // Buy 100.5 with offset 5 shows " = 105.5 ≥ 100.5". A target below zero
                         // disables OK.
-                        temp = decimal.Parse((this.DataContext as ProductInfo).Buy);
+                        basePrice = decimal.Parse((this.DataContext as ProductInfo).Buy);
                         // ContentText is what is typed, which may differ from Value while editing.
                         // A text that cannot be parsed throws and lands in the catch, which
                         // disables OK.
-                        val = temp + Convert.ToDecimal(pips1.ContentText);
-                        txtrange2.Text = " = " + val + " ≥ " + temp;
+                        targetPrice = basePrice + Convert.ToDecimal(pips1.ContentText);
+                        txtrange2.Text = " = " + targetPrice + " ≥ " + basePrice;
 
-                        if (val >= 0 && isValidInput1)
-                            valid1 = true;
+                        if (targetPrice >= 0 && isValidProfit)
+                            profitValid = true;
                         else
-                            valid1 = false;
+                            profitValid = false;
                     }
                     else 
                     {
@@ -225,13 +225,13 @@ namespace TALDETOR.Products
 
                     if (cb2.IsChecked == true)
                     {
-                        temp = decimal.Parse((this.DataContext as ProductInfo).Buy);
-                        val = temp + Convert.ToDecimal(pips2.ContentText);
-                        txtrange4.Text = " = " + val + " ≤ " + temp;
-                        if (val >= 0 && isValidInput2)
-                            valid2 = true;
+                        basePrice = decimal.Parse((this.DataContext as ProductInfo).Buy);
+                        targetPrice = basePrice + Convert.ToDecimal(pips2.ContentText);
+                        txtrange4.Text = " = " + targetPrice + " ≤ " + basePrice;
+                        if (targetPrice >= 0 && isValidLoss)
+                            lossValid = true;
                         else
-                            valid2 = false;
+                            lossValid = false;
                     }
                     else 
                     {
@@ -240,7 +240,7 @@ namespace TALDETOR.Products
 
                     // OK needs a valid volume and every checked offset to be valid. The volume
                     // check here is the only place an out-of-range volume blocks submission.
-                    if (valid1 && valid2 && isValidInput)
+                    if (profitValid && lossValid && isValidVolume)
                     {
                         btnOk.IsEnabled = true;
                     }
@@ -254,14 +254,14 @@ namespace TALDETOR.Products
                 {
                     if (cb1.IsChecked == true)
                     {
-                        temp = decimal.Parse((this.DataContext as ProductInfo).Sell);
-                        val = temp + Convert.ToDecimal(pips1.ContentText);
-                        txtrange2.Text = " = " + val + " ≤ " + temp;
+                        basePrice = decimal.Parse((this.DataContext as ProductInfo).Sell);
+                        targetPrice = basePrice + Convert.ToDecimal(pips1.ContentText);
+                        txtrange2.Text = " = " + targetPrice + " ≤ " + basePrice;
 
-                        if (val >= 0 && isValidInput1)
-                            valid1 = true;
+                        if (targetPrice >= 0 && isValidProfit)
+                            profitValid = true;
                         else
-                            valid1 = false;
+                            profitValid = false;
                     }
                     else 
                     {
@@ -271,21 +271,21 @@ namespace TALDETOR.Products
 
                     if (cb2.IsChecked == true)
                     {
-                        temp = decimal.Parse((this.DataContext as ProductInfo).Sell);
-                        val = temp + Convert.ToDecimal(pips2.ContentText);
-                        txtrange4.Text = " = " + val + " ≥ " + temp;
+                        basePrice = decimal.Parse((this.DataContext as ProductInfo).Sell);
+                        targetPrice = basePrice + Convert.ToDecimal(pips2.ContentText);
+                        txtrange4.Text = " = " + targetPrice + " ≥ " + basePrice;
 
-                        if (val >= 0 && isValidInput2)
-                            valid2 = true;
+                        if (targetPrice >= 0 && isValidLoss)
+                            lossValid = true;
                         else
-                            valid2 = false;
+                            lossValid = false;
                     }
                     else
                     {
                         txtrange4.Text = "";
                     }
 
-                    if (valid1 && valid2 && isValidInput)
+                    if (profitValid && lossValid && isValidVolume)
                     {
                         btnOk.IsEnabled = true;
                     }
@@ -308,8 +308,8 @@ namespace TALDETOR.Products
         {
             // The pips KeyUp handlers run the same check on the typed text. Red text marks a value
             // outside the range set by SetNumber.
-            isValidInput2 = TestNumber(user.Scale, pips2.ContentText.ToString(), pips2MaxValue, pips2MinValue);
-            if (!isValidInput2)
+            isValidLoss = TestNumber(user.Scale, pips2.ContentText, pips2MaxValue, pips2MinValue);
+            if (!isValidLoss)
                 pips2.Foreground = Brushes.Red;
             else
                 pips2.Foreground = Brushes.Black;
@@ -319,8 +319,8 @@ namespace TALDETOR.Products
 
         private void pips2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput2 = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
-            if (!isValidInput2)
+            isValidLoss = TestNumber(user.Scale, pips2.Value.ToString(), pips2MaxValue, pips2MinValue);
+            if (!isValidLoss)
                 pips2.Foreground = Brushes.Red;
             else
                 pips2.Foreground = Brushes.Black;
@@ -330,8 +330,8 @@ namespace TALDETOR.Products
 
         private void pips1_KeyUp(object sender, KeyEventArgs e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
-            if (!isValidInput1)
+            isValidProfit = TestNumber(user.Scale, pips1.ContentText, pips1MaxValue, pips1MinValue);
+            if (!isValidProfit)
                 pips1.Foreground = Brushes.Red;
             else
                 pips1.Foreground = Brushes.Black;
@@ -341,8 +341,8 @@ namespace TALDETOR.Products
 
         private void pips1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput1 = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
-            if (!isValidInput1)
+            isValidProfit = TestNumber(user.Scale, pips1.Value.ToString(), pips1MaxValue, pips1MinValue);
+            if (!isValidProfit)
                 pips1.Foreground = Brushes.Red;
             else
                 pips1.Foreground = Brushes.Black;
@@ -354,12 +354,12 @@ namespace TALDETOR.Products
 
         /// <summary>
         /// KeyUp checks the typed text. ValueChanged checks the committed Value. Both write
-        /// isValidInput, so whichever fires last decides.
+        /// isValidVolume, so whichever fires last decides.
         /// </summary>
         private void volume_KeyUp(object sender, KeyEventArgs e)
         {
-            isValidInput = TestNumber(user.Scale,volume.ContentText, user.MaxVolume, user.MinVolume);
-            if (!isValidInput)
+            isValidVolume = TestNumber(user.Scale,volume.ContentText, user.MaxVolume, user.MinVolume);
+            if (!isValidVolume)
                 volume.Foreground = Brushes.Red;
             else
                 volume.Foreground = Brushes.Black;
@@ -370,8 +370,8 @@ namespace TALDETOR.Products
 
         private void volume_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal> e)
         {
-            isValidInput = TestNumber(user.Scale, volume.Value.ToString(), user.MaxVolume, user.MinVolume);
-            if (!isValidInput)
+            isValidVolume = TestNumber(user.Scale, volume.Value.ToString(), user.MaxVolume, user.MinVolume);
+            if (!isValidVolume)
                 volume.Foreground = Brushes.Red;
             else
                 volume.Foreground = Brushes.Black;
@@ -395,32 +395,32 @@ namespace TALDETOR.Products
             }
             else if (str.Contains(".")) //填入有小数点时 判断位数是否正确
             {
-                string temp = str.Substring(str.IndexOf('.') + 1);
-                int tempLength = temp.Length;
+                string fraction = str.Substring(str.IndexOf('.') + 1);
+                int fractionLength = fraction.Length;
                 // Text ending in '.', such as "3.", leaves no digits after the point and is
                 // rejected.
-                if (tempLength < 1)
+                if (fractionLength < 1)
                     return false;
 
                 //如果精确度为0 小数点后面须全为零
                 if (scale == 0)
                 {
-                    foreach (char c in temp.ToCharArray())
+                    foreach (char c in fraction.ToCharArray())
                     {
                         if (c != '0')
                             return false;
                     }
                 }
                 //如果小数点后实际位数大于允许位数 返回false
-                else if (tempLength > scale)
+                else if (fractionLength > scale)
                     return false;
 
                 try
                 {
                     // The bounds are compared as float, so values near a limit can round across
                     // it.
-                    val1 = float.Parse(str);
-                    if (val1 >= min && val1 <= max)
+                    parsedFloat = float.Parse(str);
+                    if (parsedFloat >= min && parsedFloat <= max)
                         return true;
                     return false;
                 }
@@ -433,8 +433,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    val1 = float.Parse(str);
-                    if (val1 >= min && val1 <= max)
+                    parsedFloat = float.Parse(str);
+                    if (parsedFloat >= min && parsedFloat <= max)
                         return true;
                     return false;
                 }
@@ -456,28 +456,28 @@ namespace TALDETOR.Products
                 return false;
             else if (str.Contains(".")) //填入有小数点时 判断位数是否正确
             {
-                string temp = str.Substring(str.IndexOf('.') + 1);
-                int tempLength = temp.Length;
-                if (tempLength < 1)
+                string fraction = str.Substring(str.IndexOf('.') + 1);
+                int fractionLength = fraction.Length;
+                if (fractionLength < 1)
                     return false;
 
                 //如果精确度为0 小数点后面须全为零
                 if(scale==0)
                 {
-                    foreach(char c in temp.ToCharArray())
+                    foreach(char c in fraction.ToCharArray())
                     {
                         if(c!='0')
                             return false;
                     }
                 }
                 //如果小数点后实际位数大于允许位数 返回false
-                else if(tempLength>scale)
+                else if(fractionLength>scale)
                     return false;
 
                 try
                 {
-                    dec = decimal.Parse(str);
-                    if (dec >= min && dec <= max)
+                    parsedDecimal = decimal.Parse(str);
+                    if (parsedDecimal >= min && parsedDecimal <= max)
                         return true;
                     return false;
                 }
@@ -490,8 +490,8 @@ namespace TALDETOR.Products
             {
                 try
                 {
-                    dec = decimal.Parse(str);
-                    if (dec >= min && dec <= max)
+                    parsedDecimal = decimal.Parse(str);
+                    if (parsedDecimal >= min && parsedDecimal <= max)
                         return true;
                     return false;
                 }
@@ -555,9 +555,9 @@ namespace TALDETOR.Products
                 string opentime = "";
             
                 if (deal == "true")
-                    nowprice=openprice = product.Buy.ToString();
+                    nowprice=openprice = product.Buy;
                 else
-                    nowprice=openprice = product.Sell.ToString();
+                    nowprice=openprice = product.Sell;
 
                 opentime = product.Date.ToString();
 

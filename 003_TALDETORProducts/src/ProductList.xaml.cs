@@ -61,10 +61,8 @@ namespace TALDETOR.Products
             if (productId <= 0)
                 return;
 
-            ProductInfo product = null;
             // A Tag id with no matching product opens nothing.
-            var productList = DataProvider.ProductList.Where(p => p.ProductId == productId).Select(p => p);
-            product = productList.FirstOrDefault();
+            ProductInfo product = DataProvider.ProductList.Where(p => p.ProductId == productId).FirstOrDefault();
             if (product == null)
                 return;
             StockPage.AddStock(product.ProductName, productId, product.ProductCode);
@@ -92,12 +90,12 @@ namespace TALDETOR.Products
         {
             if (selectedProduct == null)
                 return;
-            string txt = (sender as MenuItem).Header.ToString();
-            if (txt == "新开图表")
+            string header = (sender as MenuItem).Header.ToString();
+            if (header == "新开图表")
             {
                 StockPage.AddStock(selectedProduct.ProductName, selectedProduct.ProductId, selectedProduct.ProductCode);
             }
-            else if (txt == "交易订单")// 交易委托单
+            else if (header == "交易订单")// 交易委托单
             {
                 // First argument 0 opens a regular order and 1 opens a conditional one; the second
                 // is 0 for buy and 1 for sell, matching the grid's buy and sell buttons.
@@ -106,14 +104,14 @@ namespace TALDETOR.Products
                 orderView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 orderView.ShowDialog();
             }
-            else if (txt == "委托订单")// 条件委托单
+            else if (header == "委托订单")// 条件委托单
             {
                 CreateOrder orderView = new CreateOrder(1, 0, selectedProduct.ProductId, 0);
                 orderView.Owner = Application.Current.MainWindow;
                 orderView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 orderView.ShowDialog();
             }
-            else if (txt == "商品信息")// 商品信息
+            else if (header == "商品信息")// 商品信息
             {
                 // Owner is set after the startup location, but both are in place before
                 // ShowDialog, which is when they take effect.

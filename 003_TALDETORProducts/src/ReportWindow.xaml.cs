@@ -199,34 +199,34 @@ namespace TALDETOR.Products
                 info.OpenTime = "-";
                 // Each value is parsed with Converter.ToFloat and summed as a float, so large or
                 // many-decimal amounts may print with float rounding.
-                float ocV = 0, ofV = 0, dV = 0, iV = 0, pV = 0, npV = 0;
+                float orderCountSum = 0, occupyFundsSum = 0, depositSum = 0, interestSum = 0, profitAndLossSum = 0, netProfitSum = 0;
                 foreach (var item in list)
                 {
-                    ocV += Converter.ToFloat(item.OrderCount);
-                    ofV += Converter.ToFloat(item.OccupyFunds);
-                    dV += Converter.ToFloat(item.Deposit);
-                    iV += Converter.ToFloat(item.Interest);
-                    pV += Converter.ToFloat(item.ProfitAndLoss);
-                    npV += Converter.ToFloat(item.NetProfit);
+                    orderCountSum += Converter.ToFloat(item.OrderCount);
+                    occupyFundsSum += Converter.ToFloat(item.OccupyFunds);
+                    depositSum += Converter.ToFloat(item.Deposit);
+                    interestSum += Converter.ToFloat(item.Interest);
+                    profitAndLossSum += Converter.ToFloat(item.ProfitAndLoss);
+                    netProfitSum += Converter.ToFloat(item.NetProfit);
                 }
-                info.OrderCount = ocV + "";
+                info.OrderCount = orderCountSum + "";
                 // A summed price is meaningless, so closed-order totals show "-" in that column.
-                if (orderType==1) info.OccupyFunds = ofV + "";  else info.OccupyFunds = "-";
-                info.Deposit = dV + "";
-                info.Interest = iV + "";
-                info.ProfitAndLoss = pV + "";
-                info.NetProfit = npV + "";
+                if (orderType==1) info.OccupyFunds = occupyFundsSum + "";  else info.OccupyFunds = "-";
+                info.Deposit = depositSum + "";
+                info.Interest = interestSum + "";
+                info.ProfitAndLoss = profitAndLossSum + "";
+                info.NetProfit = netProfitSum + "";
                 list.Add(info);
 
                 if (!export) grid1.ItemsSource = list;
                 // Page count is the ceiling of allnum / PageSize. For example, allnum 45 with page
                 // size 20 gives 2 remainder 5, so 3 pages; allnum 40 gives exactly 2.
-                int num = Converter.ToInt(res.Content["allnum"]);
-                int p = (num % pager.PageSize);
-                if (p > 0)
-                    pager.PageCount = num / pager.PageSize + 1;
+                int total = Converter.ToInt(res.Content["allnum"]);
+                int remainder = total % pager.PageSize;
+                if (remainder > 0)
+                    pager.PageCount = total / pager.PageSize + 1;
                 else
-                    pager.PageCount = num / pager.PageSize;
+                    pager.PageCount = total / pager.PageSize;
                 return list;
             }
             else
@@ -273,8 +273,8 @@ namespace TALDETOR.Products
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            string type = (sender as Button).Content.ToString();
-            if (type == "查询")
+            string caption = (sender as Button).Content.ToString();
+            if (caption == "查询")
             {
                 // On page 1 the data is reloaded directly. On any other page, setting PageIndex to
                 // 1 raises PageIndexChanged, which already calls GetData. Either path loads the
@@ -293,33 +293,33 @@ namespace TALDETOR.Products
                 {
                     btnOk.IsEnabled = false;
                     //先从导出模板获取信息
-                    string tempPath = Environment.CurrentDirectory + "/Templates/report" + orderType + ".xlsx";
-                    if (!File.Exists(tempPath))
+                    string templatePath = Environment.CurrentDirectory + "/Templates/report" + orderType + ".xlsx";
+                    if (!File.Exists(templatePath))
                     {
                         PopupManager.ShowDialog("导出失败：数据导出模板丢失或已删除！", PopupStyle.Warning, "失败");
                         btnOk.IsEnabled = true;
                         return;
                     }
-                    System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
-                    sfd.Filter = "Excel文件|*.xlsx";
-                    sfd.DefaultExt = "xlsx";
-                    sfd.AddExtension = true;
-                    if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
+                    System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
+                    saveDialog.Filter = "Excel文件|*.xlsx";
+                    saveDialog.DefaultExt = "xlsx";
+                    saveDialog.AddExtension = true;
+                    if (saveDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
                     {
-                        string path = sfd.FileName;
+                        string path = saveDialog.FileName;
                         // The template is copied over the chosen file first, then read from that
                         // copy. Its stream is closed before the same path is reopened with
                         // FileMode.Create for writing.
-                        File.Copy(tempPath, path, true);
+                        File.Copy(templatePath, path, true);
                         FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
                         if (fs == null) return;
-                        XSSFWorkbook wk = new XSSFWorkbook(fs);
+                        XSSFWorkbook workbook = new XSSFWorkbook(fs);
                         fs.Close();
-                        if (wk == null) return;
-                        ISheet sheet = wk.GetSheet("sheet1");
+                        if (workbook == null) return;
+                        ISheet sheet = workbook.GetSheet("sheet1");
 
                         //初始化输出样式
-                        InitializeStyles(wk);
+                        InitializeStyles(workbook);
 
                         //获取账户信息
                         IRow row = null;
@@ -332,13 +332,13 @@ namespace TALDETOR.Products
                         string data = HttpHelper.DownloadString(par);
                         JsonResult res = JsonHelper.DeserializeResult(data);
 
-                        ReportAccuont ra = null;
+                        ReportAccuont account = null;
                         if (res != null && res.Success == "true")
                         {
                             var content = res.Content;
                             if (content != null)
                             {
-                                ra = new ReportAccuont()
+                                account = new ReportAccuont()
                                 { 
                                     Account = content["Account"] + "",
                                     AccountMoney = content["AccountMoney"] + "",
@@ -365,80 +365,80 @@ namespace TALDETOR.Products
                                 };
                             }
                         }
-                        if (ra != null)
+                        if (account != null)
                         {
                             // Row and cell indexes are zero-based positions fixed by the template
                             // layout. The template must already contain these rows and cells,
                             // since GetRow and GetCell are used without creating them.
                             row = sheet.GetRow(2);
                             cell = row.GetCell(2);
-                            cell.SetCellValue(ra.Account);
+                            cell.SetCellValue(account.Account);
                             cell = row.GetCell(6);
-                            cell.SetCellValue(ra.AccountMoney);
+                            cell.SetCellValue(account.AccountMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.OpenTime);
+                            cell.SetCellValue(account.OpenTime);
 
                             row = sheet.GetRow(3);
                             cell = row.GetCell(2);
-                            cell.SetCellValue(ra.Name);
+                            cell.SetCellValue(account.Name);
                             cell = row.GetCell(6);
-                            cell.SetCellValue(ra.AccountType);
+                            cell.SetCellValue(account.AccountType);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.LastLoginTime);
+                            cell.SetCellValue(account.LastLoginTime);
 
                             row = sheet.GetRow(7);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.AccountBeginMoney);
+                            cell.SetCellValue(account.AccountBeginMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.AccountMoney);
+                            cell.SetCellValue(account.AccountMoney);
 
                             row = sheet.GetRow(8);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.IntoMoney);
+                            cell.SetCellValue(account.IntoMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.NetAccount);
+                            cell.SetCellValue(account.NetAccount);
 
                             row = sheet.GetRow(9);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.OutMoney);
+                            cell.SetCellValue(account.OutMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.ProfitAndLoss);
+                            cell.SetCellValue(account.ProfitAndLoss);
 
                             row = sheet.GetRow(10);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.GiveMoney);
+                            cell.SetCellValue(account.GiveMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.Deposit);
+                            cell.SetCellValue(account.Deposit);
 
                             row = sheet.GetRow(11);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.ProfitAndLossMoney);
+                            cell.SetCellValue(account.ProfitAndLossMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.Interest);
+                            cell.SetCellValue(account.Interest);
 
                             row = sheet.GetRow(12);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.DepositMoney);
+                            cell.SetCellValue(account.DepositMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.NetProfit);
+                            cell.SetCellValue(account.NetProfit);
 
                             row = sheet.GetRow(13);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.InterestMoney);
+                            cell.SetCellValue(account.InterestMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.OccupyFunds);
+                            cell.SetCellValue(account.OccupyFunds);
 
                             row = sheet.GetRow(14);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.BonusMoney);
+                            cell.SetCellValue(account.BonusMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.AvailableOccupyFunds);
+                            cell.SetCellValue(account.AvailableOccupyFunds);
 
                             row = sheet.GetRow(15);
                             cell = row.GetCell(5);
-                            cell.SetCellValue(ra.AccountMoney);
+                            cell.SetCellValue(account.AccountMoney);
                             cell = row.GetCell(10);
-                            cell.SetCellValue(ra.LossWarnRate);
+                            cell.SetCellValue(account.LossWarnRate);
                         }
 
                         //导出订单数据
@@ -530,7 +530,7 @@ namespace TALDETOR.Products
                         }
 
                         FileStream fsWriter = new FileStream(path, FileMode.Create);
-                        wk.Write(fsWriter);
+                        workbook.Write(fsWriter);
                         fsWriter.Close();
                         fsWriter.Dispose();
                         PopupManager.ShowDialog("导出成功！", PopupStyle.Success, "成功");
@@ -552,16 +552,16 @@ namespace TALDETOR.Products
         /// non-bold font and thin borders. BothBorder styles carry only left and right borders for
         /// inner rows, while ThreeBorder styles add a bottom border for the last row.
         /// </summary>
-        private void InitializeStyles(XSSFWorkbook wk)
+        private void InitializeStyles(XSSFWorkbook workbook)
         {
-            var fontSum = (XSSFFont)wk.CreateFont();
+            var fontSum = (XSSFFont)workbook.CreateFont();
             fontSum.FontHeightInPoints = 8;//文字大小
             fontSum.Color = 0x3F;
             fontSum.Boldweight = (short)NPOI.SS.UserModel.FontBoldWeight.None;//不加粗
 
             #region 奇数行 Tan 底 加边框
             // Used only for the header row: left, right and top borders.
-            styleLeftBorder_White = wk.CreateCellStyle() as XSSFCellStyle;
+            styleLeftBorder_White = workbook.CreateCellStyle() as XSSFCellStyle;
             styleLeftBorder_White.FillPattern = FillPattern.SolidForeground;
             styleLeftBorder_White.FillForegroundColor = 0x9;//白底
             styleLeftBorder_White.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
@@ -576,7 +576,7 @@ namespace TALDETOR.Products
 
 
             //样式10:白底，有边框
-            styleBothBorder_White = wk.CreateCellStyle() as XSSFCellStyle;
+            styleBothBorder_White = workbook.CreateCellStyle() as XSSFCellStyle;
             styleBothBorder_White.FillPattern = FillPattern.SolidForeground;
             styleBothBorder_White.FillForegroundColor = 0x9;
             styleBothBorder_White.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
@@ -590,7 +590,7 @@ namespace TALDETOR.Products
             styleBothBorder_White.BorderBottom = NPOI.SS.UserModel.BorderStyle.None;
 
             //样式5:Tan底，有边框
-            styleBothBorder_Tan = wk.CreateCellStyle() as XSSFCellStyle;
+            styleBothBorder_Tan = workbook.CreateCellStyle() as XSSFCellStyle;
             styleBothBorder_Tan.FillPattern = FillPattern.SolidForeground;
             styleBothBorder_Tan.FillForegroundColor = 0x2F;
             styleBothBorder_Tan.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
@@ -604,7 +604,7 @@ namespace TALDETOR.Products
             styleBothBorder_Tan.BorderBottom = NPOI.SS.UserModel.BorderStyle.None;
 
             //样式6:Tan底，有边框
-            styleThreeBorder_Tan = wk.CreateCellStyle() as XSSFCellStyle;
+            styleThreeBorder_Tan = workbook.CreateCellStyle() as XSSFCellStyle;
             styleThreeBorder_Tan.FillPattern = FillPattern.SolidForeground;
             styleThreeBorder_Tan.FillForegroundColor = 0x2F;
             styleThreeBorder_Tan.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
@@ -619,7 +619,7 @@ namespace TALDETOR.Products
             styleThreeBorder_Tan.BorderTop = NPOI.SS.UserModel.BorderStyle.None;
 
             //样式10:白底，有边框
-            styleThreeBorder_White = wk.CreateCellStyle() as XSSFCellStyle;
+            styleThreeBorder_White = workbook.CreateCellStyle() as XSSFCellStyle;
             styleThreeBorder_White.FillPattern = FillPattern.SolidForeground;
             styleThreeBorder_White.FillForegroundColor = 0x9;
             styleThreeBorder_White.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;

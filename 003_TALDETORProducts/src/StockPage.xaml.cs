@@ -96,7 +96,7 @@ namespace TALDETOR.Products
         public StockPage()
         {
             InitializeComponent();
-            tStock1.DrawPanel = (System.Windows.Forms.PictureBox)graphic;
+            tStock1.DrawPanel = graphic;
             tStock1.ShowCursor = Config.DefaultChartPreference.ShowCursor;
             tStock1.ShowGridLines = Config.DefaultChartPreference.ShowGridLines;
             tStock1.ShowPriceLine = Config.DefaultChartPreference.ShowPriceLine;
@@ -141,7 +141,7 @@ namespace TALDETOR.Products
             this.productName = productName;
             this.productID = productId;
             this.productCode = productCode;
-            tStock1.DrawPanel = (System.Windows.Forms.PictureBox)graphic;
+            tStock1.DrawPanel = graphic;
             tStock1.ShowCursor = Config.DefaultChartPreference.ShowCursor;
             tStock1.ShowGridLines = Config.DefaultChartPreference.ShowGridLines;
             tStock1.ShowPriceLine = Config.DefaultChartPreference.ShowPriceLine;
@@ -233,9 +233,9 @@ namespace TALDETOR.Products
                     host.Visibility = System.Windows.Visibility.Hidden;
                 }));
             }
-            string result = HttpHelper.DownloadString(paras);
-            JsonResult res = JsonHelper.DeserializeResult(result);
-            if (res != null && res.Success == "true")
+            string text = HttpHelper.DownloadString(paras);
+            JsonResult result = JsonHelper.DeserializeResult(text);
+            if (result != null && result.Success == "true")
             {
                 try
                 {
@@ -244,7 +244,7 @@ namespace TALDETOR.Products
                             // Quotes go red when the new buy price is greater than or equal to the
                             // shown one, blue otherwise. On the first poll the text is empty and
                             // reads as 0, so any positive price shows red.
-                            if (Converter.ToDouble(res.Content["buy"] + "", 0) >= Converter.ToDouble(txtBuy.Text, 0))
+                            if (Converter.ToDouble(result.Content["buy"] + "", 0) >= Converter.ToDouble(txtBuy.Text, 0))
                             {
                                 txtBuy.Foreground = Brushes.Red;
                                 txtSell.Foreground = Brushes.Red;
@@ -254,9 +254,9 @@ namespace TALDETOR.Products
                                 txtBuy.Foreground = Brushes.Blue;
                                 txtSell.Foreground = Brushes.Blue;
                             }
-                            txtBuy.Text = res.Content["buy"] + "";
-                            txtSell.Text = res.Content["sell"] + "";
-                            currentTime = res.Content["datetime"] + "";
+                            txtBuy.Text = result.Content["buy"] + "";
+                            txtSell.Text = result.Content["sell"] + "";
+                            currentTime = result.Content["datetime"] + "";
                             // Order buttons are enabled only when both the user and the server
                             // allow it. IsBuy must be exactly the upper-case string "TRUE".
                             if (!UserInfoProvider.User.AllowTrade)
@@ -266,7 +266,7 @@ namespace TALDETOR.Products
                             }
                             else
                             {
-                                if (res.Content["IsBuy"] + "" == "TRUE")
+                                if (result.Content["IsBuy"] + "" == "TRUE")
                                 {
                                     tbBuy.IsEnabled = true;
                                     tbSell.IsEnabled = true;
@@ -283,7 +283,7 @@ namespace TALDETOR.Products
                 {
                 }
                 // A missing or empty bar array ends the poll after the quotes are updated.
-                JArray array = res.Content["content"] as JArray;
+                JArray array = result.Content["content"] as JArray;
                 if (array == null || array.Count < 1)
                     return;
                 // First load: every returned bar is cached, including the last one, and the whole
@@ -370,16 +370,16 @@ namespace TALDETOR.Products
                     
                     // Always runs, even when the array has one element, so the forming bar is
                     // refreshed every poll.
-                    JToken jm = array[array.Count - 1];
+                    JToken lastBar = array[array.Count - 1];
                     lastModel = new StockModel()
                     {
-                        OpenTimeDT = Convert.ToDateTime(jm["datetime"] + ""),
-                        Open = Converter.ToDouble(jm["open"] + "", 0),
-                        High = Converter.ToDouble(jm["high"] + "", 0),
-                        Low = Converter.ToDouble(jm["low"] + "", 0),
-                        Close = Converter.ToDouble(jm["close"] + "", 0),
-                        Volume = Converter.ToDouble(jm["volume"] + "", 0),
-                        LastClose = Converter.ToDouble(jm["previousclose"] + "", 0),
+                        OpenTimeDT = Convert.ToDateTime(lastBar["datetime"] + ""),
+                        Open = Converter.ToDouble(lastBar["open"] + "", 0),
+                        High = Converter.ToDouble(lastBar["high"] + "", 0),
+                        Low = Converter.ToDouble(lastBar["low"] + "", 0),
+                        Close = Converter.ToDouble(lastBar["close"] + "", 0),
+                        Volume = Converter.ToDouble(lastBar["volume"] + "", 0),
+                        LastClose = Converter.ToDouble(lastBar["previousclose"] + "", 0),
                         Code = productCode,
                     };
                     lastModel.OpenTime = Convert.ToDouble(lastModel.OpenTimeDT.ToString("yyyyMMddHHmmss"));
@@ -405,24 +405,24 @@ namespace TALDETOR.Products
         /// </summary>
         private void AddOne()
         {
-            int len = dataList.Count - dataCount;
-            for (; len < dataList.Count; len++)
+            int index = dataList.Count - dataCount;
+            for (; index < dataList.Count; index++)
             {
-                if (len == dataList.Count - dataCount)
+                if (index == dataList.Count - dataCount)
                 {
-                    tStock1.AddOne("date", dataList[len].OpenTime, false, false);
-                    tStock1.AddOne("open", dataList[len].Open,false, false);
-                    tStock1.AddOne("high", dataList[len].High, false, false);
-                    tStock1.AddOne("low", dataList[len].Low, false, false);
-                    tStock1.AddOne("close", dataList[len].Close, false, false);
+                    tStock1.AddOne("date", dataList[index].OpenTime, false, false);
+                    tStock1.AddOne("open", dataList[index].Open,false, false);
+                    tStock1.AddOne("high", dataList[index].High, false, false);
+                    tStock1.AddOne("low", dataList[index].Low, false, false);
+                    tStock1.AddOne("close", dataList[index].Close, false, false);
                 }
                 else
                 {
-                    tStock1.AddOne("date", dataList[len].OpenTime, true, false);
-                    tStock1.AddOne("open", dataList[len].Open, true, false);
-                    tStock1.AddOne("high", dataList[len].High, true, false);
-                    tStock1.AddOne("low", dataList[len].Low, true, false);
-                    tStock1.AddOne("close", dataList[len].Close, true, false);
+                    tStock1.AddOne("date", dataList[index].OpenTime, true, false);
+                    tStock1.AddOne("open", dataList[index].Open, true, false);
+                    tStock1.AddOne("high", dataList[index].High, true, false);
+                    tStock1.AddOne("low", dataList[index].Low, true, false);
+                    tStock1.AddOne("close", dataList[index].Close, true, false);
                 }
             }
             StockModel model = dataList[dataList.Count - 1];
@@ -484,13 +484,13 @@ namespace TALDETOR.Products
             double[] high = new double[arrayLen];
             double[] low = new double[arrayLen];
             double[] close = new double[arrayLen];
-            for (int aa = 0; aa < arrayLen - 1; aa++)
+            for (int i = 0; i < arrayLen - 1; i++)
             {
-                date[aa] = dataList[aa].OpenTime;
-                open[aa] = dataList[aa].Open;
-                high[aa] = dataList[aa].High;
-                low[aa] = dataList[aa].Low;
-                close[aa] = dataList[aa].Close;
+                date[i] = dataList[i].OpenTime;
+                open[i] = dataList[i].Open;
+                high[i] = dataList[i].High;
+                low[i] = dataList[i].Low;
+                close[i] = dataList[i].Close;
             }
             StockModel model = dataList[dataList.Count - 1].Clone();
             date[arrayLen - 1] = model.OpenTime;
@@ -526,13 +526,13 @@ namespace TALDETOR.Products
             double[] high = new double[arrayLen];
             double[] low = new double[arrayLen];
             double[] close = new double[arrayLen];
-            for (int aa = 0; aa <= dataList.Count - 1; aa++)
+            for (int i = 0; i <= dataList.Count - 1; i++)
             {
-                date[aa] = dataList[aa].OpenTime;
-                open[aa] = dataList[aa].Open;
-                high[aa] = dataList[aa].High;
-                low[aa] = dataList[aa].Low;
-                close[aa] = dataList[aa].Close;
+                date[i] = dataList[i].OpenTime;
+                open[i] = dataList[i].Open;
+                high[i] = dataList[i].High;
+                low[i] = dataList[i].Low;
+                close[i] = dataList[i].Close;
             }
             StockModel model = dataList[dataList.Count - 1].Clone();
             date[arrayLen - 1] = model.OpenTime;
@@ -656,12 +656,12 @@ namespace TALDETOR.Products
                 if (item.ProductID == productId)
                 {
                     StockPage stockPage = null;
-                    foreach (TabItem titem in UIElements.StockPanel.Items)
+                    foreach (TabItem tab in UIElements.StockPanel.Items)
                     {
-                        stockPage = titem.Content as StockPage;
+                        stockPage = tab.Content as StockPage;
                         if (stockPage != null && stockPage.ProductID == productId)
                         {
-                            UIElements.StockPanel.SelectedItem = titem;
+                            UIElements.StockPanel.SelectedItem = tab;
                             break;
                         }
                     }
@@ -695,10 +695,10 @@ namespace TALDETOR.Products
             {
                 // A failed download opens no tab.
                 if (HttpHelper.ExceptionOccur(e)) return;                
-                JsonResult res = JsonHelper.DeserializeResult(e.Result);
-                if (res != null && res.Success == "true")
+                JsonResult result = JsonHelper.DeserializeResult(e.Result);
+                if (result != null && result.Success == "true")
                 {
-                    JToken jt = res.Content;
+                    JToken jt = result.Content;
                     if (jt == null) return;
                     StockPage page = new StockPage(jt["ProductName"] + "", jt["ID"] + "", jt["ProductCode"] + "");
                     page.SizingButtonClicked += UIElements.SizingButtonClicked;

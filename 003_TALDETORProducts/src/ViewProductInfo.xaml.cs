@@ -47,22 +47,22 @@ namespace TALDETOR.Products {
 
                     // One row per contract term, in this fixed display order. Field1 holds the
                     // label and Field2 the value.
-                    List<DataItem> tmps = new List<DataItem>();
+                    List<DataItem> items = new List<DataItem>();
                     // Appending "" turns a missing field into an empty cell instead of a null.
-                    tmps.Add(new DataItem { Field1 = "产品名称", Field2 = jt["ProductName"] + "" });
-                    tmps.Add(new DataItem { Field1 = "产品代码", Field2 = jt["ProductCode"] + "" });
-                    tmps.Add(new DataItem { Field1 = "合约数", Field2 = jt["ContractNumber"] + "" });
-                    tmps.Add(new DataItem { Field1 = "交易点差", Field2 = jt["Fixedly"] + "" });
-                    tmps.Add(new DataItem { Field1 = "止盈距离", Field2 = jt["ProfitSize"] + "" });
-                    tmps.Add(new DataItem { Field1 = "止损距离", Field2 = jt["LossSize"] + "" });
-                    tmps.Add(new DataItem { Field1 = "挂单距离", Field2 = jt["EntrustSize"] + "" });
-                    tmps.Add(new DataItem { Field1 = "保证金", Field2 = jt["OccupyFunds"] + "" });
-                    tmps.Add(new DataItem { Field1 = "买仓息", Field2 = jt["BuyInterest"] + "" });
-                    tmps.Add(new DataItem { Field1 = "卖仓息", Field2 = jt["SellInterest"] + "" });
-                    tmps.Add(new DataItem { Field1 = "开仓加工费", Field2 = jt["OpenDeposit"] + "" });
-                    tmps.Add(new DataItem { Field1 = "平仓加工费", Field2 = jt["CloseDeposit"] + "" });
+                    items.Add(new DataItem { Field1 = "产品名称", Field2 = jt["ProductName"] + "" });
+                    items.Add(new DataItem { Field1 = "产品代码", Field2 = jt["ProductCode"] + "" });
+                    items.Add(new DataItem { Field1 = "合约数", Field2 = jt["ContractNumber"] + "" });
+                    items.Add(new DataItem { Field1 = "交易点差", Field2 = jt["Fixedly"] + "" });
+                    items.Add(new DataItem { Field1 = "止盈距离", Field2 = jt["ProfitSize"] + "" });
+                    items.Add(new DataItem { Field1 = "止损距离", Field2 = jt["LossSize"] + "" });
+                    items.Add(new DataItem { Field1 = "挂单距离", Field2 = jt["EntrustSize"] + "" });
+                    items.Add(new DataItem { Field1 = "保证金", Field2 = jt["OccupyFunds"] + "" });
+                    items.Add(new DataItem { Field1 = "买仓息", Field2 = jt["BuyInterest"] + "" });
+                    items.Add(new DataItem { Field1 = "卖仓息", Field2 = jt["SellInterest"] + "" });
+                    items.Add(new DataItem { Field1 = "开仓加工费", Field2 = jt["OpenDeposit"] + "" });
+                    items.Add(new DataItem { Field1 = "平仓加工费", Field2 = jt["CloseDeposit"] + "" });
 
-                    this.grid1.ItemsSource = tmps;
+                    this.grid1.ItemsSource = items;
                 }
             });
         }
