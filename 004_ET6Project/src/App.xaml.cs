@@ -22,7 +22,7 @@ namespace ET6Project
         #region 应用程序启动/退出
 
     
-        private bool serverAvaliable = false; 
+        private bool serverAvailable = false; 
         private void ApplicationStartup(object sender, StartupEventArgs e)
         {
             AppDomain.CurrentDomain.UnhandledException +=
@@ -77,10 +77,10 @@ namespace ET6Project
             }
             else
             {
-                // When serverAvaliable is false, no server replied successfully and
+                // When serverAvailable is false, no server replied successfully and
                 // HasNewerVersion returned false, so login still opens without a chosen server
                 // URL.
-                if (!serverAvaliable)
+                if (!serverAvailable)
                 {
                     System.Windows.Forms.MessageBox.Show("连接服务器失败，请检查网络连接，或重新配置服务器列表！");
                 }
@@ -132,13 +132,12 @@ namespace ET6Project
 
                             if (jsonResult != null && jsonResult.Success == "true")
                             {
-                                var resultObj = jsonResult.Content;
-                                var ver = resultObj["Version2"] + "";
+                                var serverVersion = jsonResult.Content["Version2"] + "";
                                 // Any difference in the version string counts as newer, including
                                 // a server version that is older than the local one, because the
                                 // ordinal comparison only tests equality. For example, "2.1"
                                 // against "2.0" triggers the updater in either order.
-                                if (string.Compare(version, ver, StringComparison.Ordinal) != 0)
+                                if (string.Compare(version, serverVersion, StringComparison.Ordinal) != 0)
                                 {
                                     hasNewVersion = true;
                                 }
@@ -150,7 +149,7 @@ namespace ET6Project
                                 // the request target for HttpHelper. The loop breaks here, so
                                 // later servers are never queried.
                                 HttpHelper.SetUrl(server.IP, server.Port);
-                                serverAvaliable = true;
+                                serverAvailable = true;
                                 break;
                             }
                             else

@@ -58,7 +58,7 @@ namespace ET6Project
         /// Each Add call selects its own tab, and it checks the menu item whose index matches the
         /// XAML order: product 0, ware 1, entrust 2, history 3, news 4, announce 5.
         /// </summary>
-        public void LoadMoudules()
+        public void LoadModules()
         {
             this.AddProductList();
             this.AddWareOrder();
@@ -85,11 +85,11 @@ namespace ET6Project
             TabItem tab = tabStocks.SelectedItem as TabItem;
             StockPage page = tab.Content as StockPage;
             // string.Concat turns a null Tag into "", which matches no case below.
-            string t = string.Concat((sender as System.Windows.Forms.ToolStripItem).Tag);
+            string interval = string.Concat((sender as System.Windows.Forms.ToolStripItem).Tag);
             if (page != null)
             {
-                page.Interval = t;
-                switch (t)
+                page.Interval = interval;
+                switch (interval)
                 {
                     case "01MINUTE":
                         // The header is the product name plus a suffix, e.g. "-5分钟" for
@@ -176,11 +176,11 @@ namespace ET6Project
             ProductList product = ProductList.GetSingle();
             product.SizingButtonClicked -= new MouseButtonEventHandler(ProductSizeButtonClicked);
             product.SizingButtonClicked += new MouseButtonEventHandler(ProductSizeButtonClicked);
-            product.CloseButtonClicked -= new MouseButtonEventHandler(control_CloseButtonClicked);
-            product.CloseButtonClicked += new MouseButtonEventHandler(control_CloseButtonClicked);
+            product.CloseButtonClicked -= new MouseButtonEventHandler(ProductCloseButtonClicked);
+            product.CloseButtonClicked += new MouseButtonEventHandler(ProductCloseButtonClicked);
             product.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             product.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-            productList.Children.Add(product); ;
+            productList.Children.Add(product);
             // The width is 0 after the close button was used, so the column is reopened at its
             // default 450px.
             if (this.col0.Width.Value == 0)
@@ -282,21 +282,21 @@ namespace ET6Project
 			page.SizingButtonClicked += new MouseButtonEventHandler(OrderSizeButtonClicked);
 			page.CloseButtonClicked -= new MouseButtonEventHandler(OrderCloseButtonClicked);
 			page.CloseButtonClicked += new MouseButtonEventHandler(OrderCloseButtonClicked);
-			TabItem tabNews = new TabItem();
-			tabNews.Padding = new Thickness(0);
-			tabNews.Margin = new Thickness(0);
-			tabNews.Header = "系统公告";
-			tabNews.Content = page;
-			tabOrders.Items.Add(tabNews);
+			TabItem tabAnnounce = new TabItem();
+			tabAnnounce.Padding = new Thickness(0);
+			tabAnnounce.Margin = new Thickness(0);
+			tabAnnounce.Header = "系统公告";
+			tabAnnounce.Content = page;
+			tabOrders.Items.Add(tabAnnounce);
 			if (this.row2.Height.Value == 0)
 			{
 				this.row2.Height = new GridLength(200);
 			}
 			(this.menuWindow.Items[5] as MenuItem).IsChecked = true;
-			tabOrders.SelectedItem = tabNews;
+			tabOrders.SelectedItem = tabAnnounce;
 		}
 
-        private void control_CloseButtonClicked(object sender, MouseButtonEventArgs e)
+        private void ProductCloseButtonClicked(object sender, MouseButtonEventArgs e)
         {
             this.col0.Width = new GridLength(0);
             isNormalLayout = false;
@@ -402,11 +402,11 @@ namespace ET6Project
         /// </summary>
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            MenuItem append = (sender as MenuItem);
-            string tag = append.Tag.ToString();
+            MenuItem menuItem = (sender as MenuItem);
+            string tag = menuItem.Tag.ToString();
             // The item is checked before the switch, so it stays checked even when the tab already
             // exists.
-            append.IsChecked = true;
+            menuItem.IsChecked = true;
             switch (tag)
             {
                 case "product":

@@ -18,7 +18,7 @@ namespace ET6Project
         private void Window_ContentRendered(object sender, EventArgs e)
         {
             var main = new MainWindow();
-            main.LoadMoudules();
+            main.LoadModules();
             StockPage.AddStock();
             if (Config.ShowAnnounceOnSetup)
                 main.tabOrders.SelectedIndex = main.tabOrders.Items.Count - 1;

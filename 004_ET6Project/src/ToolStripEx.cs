@@ -100,14 +100,14 @@ namespace ET6Project
 
             // Period tags are upper case, so for example "01minute" still checks the "01MINUTE"
             // items.
-            string strPeriod = stockChart.Interval.ToUpper();
+            string period = stockChart.Interval.ToUpper();
 
             foreach (ToolStripMenuItem item in dropTickList)
             {
                 item.Checked = false;
                 // Appending "" turns a null Tag into an empty string, so a tagless item is
                 // unchecked instead of throwing.
-                if (item.Tag + "" == strPeriod)
+                if (item.Tag + "" == period)
                     item.Checked = true;
             }
 
@@ -115,7 +115,7 @@ namespace ET6Project
             {
                 item.Checked = false;
 
-                if (item.Tag + "" == strPeriod)
+                if (item.Tag + "" == period)
                     item.Checked = true;
             }
 
@@ -152,43 +152,43 @@ namespace ET6Project
 
             // Only the nine tags below change the tab header. Any other period leaves the title as
             // it was.
-            var tb = stockChart.Parent as System.Windows.Controls.TabItem;
+            var tab = stockChart.Parent as System.Windows.Controls.TabItem;
             switch (period)
             {
                 case "01MINUTE":
-                    tb.Header = stockChart.ProductName + "-1分钟";
+                    tab.Header = stockChart.ProductName + "-1分钟";
                     break;
 
                 case "05MINUTE":
-                    tb.Header = stockChart.ProductName + "-5分钟";
+                    tab.Header = stockChart.ProductName + "-5分钟";
                     break;
 
                 case "15MINUTE":
-                    tb.Header = stockChart.ProductName + "-15分钟";
+                    tab.Header = stockChart.ProductName + "-15分钟";
                     break;
 
                 case "30MINUTE":
-                    tb.Header = stockChart.ProductName + "-30分钟";
+                    tab.Header = stockChart.ProductName + "-30分钟";
                     break;
 
                 case "01HOUR":
-                    tb.Header = stockChart.ProductName + "-1小时";
+                    tab.Header = stockChart.ProductName + "-1小时";
                     break;
 
                 case "04HOUR":
-                    tb.Header = stockChart.ProductName + "-4小时";
+                    tab.Header = stockChart.ProductName + "-4小时";
                     break;
 
                 case "01DAILY":
-                    tb.Header = stockChart.ProductName + "-1天";
+                    tab.Header = stockChart.ProductName + "-1天";
                     break;
 
                 case "01WEEKLY":
-                    tb.Header = stockChart.ProductName + "-1周";
+                    tab.Header = stockChart.ProductName + "-1周";
                     break;
 
                 case "01MONTHLY":
-                    tb.Header = stockChart.ProductName + "-1个月";
+                    tab.Header = stockChart.ProductName + "-1个月";
                     break;
             }
         }
@@ -284,11 +284,11 @@ namespace ET6Project
 
             foreach (ToolStripItem item in drop.DropDownItems)
             {
-                ToolStripMenuItem ddd = item as ToolStripMenuItem;
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
 
                 // The separator is not a ToolStripMenuItem and has no Tag, so the cast filters it
                 // out.
-                if (ddd != null && ddd.Checked)
+                if (menuItem != null && menuItem.Checked)
                     techs.Add(item.Tag.ToString());
             }
 
@@ -305,21 +305,21 @@ namespace ET6Project
 
             foreach (ToolStripItem item in dropTechs.DropDownItems)
             {
-                ToolStripMenuItem ddd = item as ToolStripMenuItem;
-                if (ddd != null)
-                    ddd.Checked = false;
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                if (menuItem != null)
+                    menuItem.Checked = false;
             }
 
             foreach (string tech in techs)
             {
                 foreach (ToolStripItem item in dropTechs.DropDownItems)
                 {
-                    ToolStripMenuItem ddd = item as ToolStripMenuItem;
+                    ToolStripMenuItem menuItem = item as ToolStripMenuItem;
                     // Chart names are lowercased to match the lowercase tags. Only the first
                     // matching item is checked per name.
-                    if (ddd != null && ddd.Tag.ToString() == tech.ToLower())
+                    if (menuItem != null && menuItem.Tag.ToString() == tech.ToLower())
                     {
-                        ddd.Checked = true;
+                        menuItem.Checked = true;
                         break;
                     }
                 }
