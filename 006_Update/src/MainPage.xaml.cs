@@ -54,17 +54,17 @@ namespace Update
             string connectionString = "Data Source=" + Environment.CurrentDirectory + "/sdata;version=3";
             try
             {
-                using (SQLiteConnection sQLiteConnection = new SQLiteConnection(connectionString))
+                using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                 {
-                    sQLiteConnection.Open();
-                    using (SQLiteCommand sQLiteCommand = sQLiteConnection.CreateCommand())
+                    connection.Open();
+                    using (SQLiteCommand command = connection.CreateCommand())
                     {
-                        sQLiteCommand.CommandText = "select * from ServerList limit 1;";
-                        using (SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter(sQLiteCommand))
+                        command.CommandText = "select * from ServerList limit 1;";
+                        using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(command))
                         {
                             using (DataSet dataSet = new DataSet())
                             {
-                                sQLiteDataAdapter.Fill(dataSet);
+                                adapter.Fill(dataSet);
                                 if (dataSet != null && dataSet.Tables.Count > 0)
                                 {
                                     DataTable dt = dataSet.Tables[0];
@@ -72,12 +72,12 @@ namespace Update
                                     {
                                         foreach (DataRow dr in dt.Rows)
                                         {
-                                            ServerInfo svrInfo = new ServerInfo();
-                                            svrInfo.Name = $"{dr["Name"]}";
-                                            svrInfo.IP = $"{dr["IP"]}";
-                                            svrInfo.Port = Convert.ToInt32($"{dr["Port"]}");
-                                            svrInfo.ID = Convert.ToInt32($"{dr["ID"]}");
-                                            serverList.Add(svrInfo);
+                                            ServerInfo server = new ServerInfo();
+                                            server.Name = $"{dr["Name"]}";
+                                            server.IP = $"{dr["IP"]}";
+                                            server.Port = Convert.ToInt32($"{dr["Port"]}");
+                                            server.ID = Convert.ToInt32($"{dr["ID"]}");
+                                            serverList.Add(server);
                                         }
                                         dt.Dispose();
                                     }
@@ -114,12 +114,12 @@ namespace Update
             SetTextBox(0, TextBlock.ForegroundProperty, Brushes.White);
             t02.Text = "获取中...";
             DoEvents();
-            bool success = false;
-            foreach (var svr in serverList)
+            bool found = false;
+            foreach (var server in serverList)
             {
                 try
                 {
-                    var request = (HttpWebRequest)HttpWebRequest.Create(String.Format("http://{0}:{1}/Service/Index?RequestType=Version", svr.IP, svr.Port));
+                    var request = (HttpWebRequest)HttpWebRequest.Create(String.Format("http://{0}:{1}/Service/Index?RequestType=Version", server.IP, server.Port));
                     var response = (HttpWebResponse)request.GetResponse();
                     using (Stream stream = response.GetResponseStream())
                     {
@@ -129,13 +129,13 @@ namespace Update
                             JObject jr = JsonConvert.DeserializeObject(jsonstr) as JObject;
                             if (jr != null && jr.HasValues)
                             {
-                                var cs = $"{jr["success"]}";
-                                if (cs.ToLower() == $"true")
+                                var success = $"{jr["success"]}";
+                                if (success.ToLower() == "true")
                                 {
                                     version = $"{jr["content"]["Version2"]}";
-                                    url = String.Format("http://{0}:{1}/Service/Index?RequestType=Version", svr.IP, svr.Port);
-                                    updateFileUrl = String.Format("http://{0}:{1}/Update/Update_TALDETOR.zip", svr.IP, svr.Port);
-                                    success = true;
+                                    url = String.Format("http://{0}:{1}/Service/Index?RequestType=Version", server.IP, server.Port);
+                                    updateFileUrl = String.Format("http://{0}:{1}/Update/Update_TALDETOR.zip", server.IP, server.Port);
+                                    found = true;
                                     break;
                                 }
 
@@ -145,7 +145,7 @@ namespace Update
                 }
                 catch { }
             }
-            return success;
+            return found;
         }
 
         private void Window_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
@@ -196,7 +196,7 @@ namespace Update
                     SetTextBox(1, TextBlock.FontWeightProperty, FontWeights.Bold);
                     t12.Text = "成功";
                     DoEvents();
-                    flag = DeCompressFile(saveFilePath + "/Update_TALDETOR.zip");
+                    flag = DecompressFile(saveFilePath + "/Update_TALDETOR.zip");
                     if (flag == false)
                     {
                         SetTextBox(2, TextBlock.ForegroundProperty, Brushes.Red);
@@ -243,7 +243,7 @@ namespace Update
             }
         }
 
-        bool DeCompressFile(string zipFilePath)
+        bool DecompressFile(string zipFilePath)
         {
             try
             {
@@ -251,26 +251,26 @@ namespace Update
                 t22.Text = "正在解压更新包...";
                 DoEvents();
 
-                using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFilePath)))
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFilePath)))
                 {
-                    ZipEntry theEntry;
-                    while ((theEntry = s.GetNextEntry()) != null)
+                    ZipEntry entry;
+                    while ((entry = zipStream.GetNextEntry()) != null)
                     {
-                        string directoryName = Path.GetDirectoryName(theEntry.Name);
-                        string fileName = Path.GetFileName(theEntry.Name);
+                        string directoryName = Path.GetDirectoryName(entry.Name);
+                        string fileName = Path.GetFileName(entry.Name);
                         if (directoryName.Length > 0)
                         {
                             Directory.CreateDirectory(ResolveEntryPath(saveFilePath, directoryName));
                         }
                         if (fileName != String.Empty)
                         {
-                            using (FileStream streamWriter = File.Create(ResolveEntryPath(saveFilePath, theEntry.Name)))
+                            using (FileStream streamWriter = File.Create(ResolveEntryPath(saveFilePath, entry.Name)))
                             {
                                 int size = 2048;
                                 byte[] data = new byte[2048];
                                 while (true)
                                 {
-                                    size = s.Read(data, 0, data.Length);
+                                    size = zipStream.Read(data, 0, data.Length);
                                     if (size > 0)
                                         streamWriter.Write(data, 0, size);
                                     else
@@ -304,14 +304,14 @@ namespace Update
             string connectionString = "Data Source=" + Environment.CurrentDirectory + "/sdata;version=3";
             try
             {
-                using (SQLiteConnection sQLiteConnection = new SQLiteConnection(connectionString))
+                using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                 {
-                    sQLiteConnection.Open();
-                    using (SQLiteCommand sQLiteCommand = sQLiteConnection.CreateCommand())
+                    connection.Open();
+                    using (SQLiteCommand command = connection.CreateCommand())
                     {
-                        sQLiteCommand.CommandText = "update systeminfo set Version=@Version;";
-                        sQLiteCommand.Parameters.AddWithValue("@Version", version);
-                        sQLiteCommand.ExecuteNonQuery();
+                        command.CommandText = "update systeminfo set Version=@Version;";
+                        command.Parameters.AddWithValue("@Version", version);
+                        command.ExecuteNonQuery();
                     }
                 }
 
@@ -399,7 +399,7 @@ namespace Update
         {
             try
             {
-                var killList = System.Diagnostics.Process.GetProcesses().Where(p => p.ProcessName.ToLower().StartsWith("et6project")).Select(p => p).ToList();
+                var killList = System.Diagnostics.Process.GetProcesses().Where(p => p.ProcessName.ToLower().StartsWith("et6project")).ToList();
 
                 if (killList != null && killList.Count > 0)
                 {

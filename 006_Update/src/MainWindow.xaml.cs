@@ -50,52 +50,50 @@ namespace Update
         {
             using (var wc = new WebClient())
             {
-                string temp = wc.DownloadString(url);
-                wc.Dispose();
-                return temp;
+                return wc.DownloadString(url);
             }
         }
 
         /// <summary>
         /// 下载压缩文件到本机
         /// </summary>
-        /// <param name="serverImgPath">服务器压缩包全路径</param>
+        /// <param name="packageUrl">服务器压缩包全路径</param>
         /// <returns></returns>
-        private bool DownloadFile(string serverImgPath)
+        private bool DownloadFile(string packageUrl)
         {
             long remoteFileSize = 0;
             try
             {
-                WebRequest wrq = WebRequest.Create(serverImgPath);
-                WebResponse wrp = wrq.GetResponse();
-                remoteFileSize = wrp.ContentLength;
+                WebRequest request = WebRequest.Create(packageUrl);
+                WebResponse response = request.GetResponse();
+                remoteFileSize = response.ContentLength;
                 //文件流
-                Stream stream = wrp.GetResponseStream();
+                Stream stream = response.GetResponseStream();
                 StreamReader sr = new StreamReader(stream);
                 //读到这个数组里
-                byte[] date = new byte[remoteFileSize];
-                int resetSize = date.Length;
+                byte[] data = new byte[remoteFileSize];
+                int restSize = data.Length;
                 int startSize = 0;
                 //定义ProgressBar控件的最大宽度
-                progress.Maximum = resetSize;
+                progress.Maximum = restSize;
                 int i = 0;
                 while (remoteFileSize > 0)
                 {
-                    i = stream.Read(date, startSize, resetSize);
+                    i = stream.Read(data, startSize, restSize);
                     //如果i==0表示已经读到文件结束了所以停止循环
                     if (i == 0) break;
                     startSize += i;
-                    resetSize -= i;
-                    var i1 = startSize / 1024;
-                    var bs = date.Length / 1024;
-                    string txt = $"已下载{ i1}K/{ bs}K";
+                    restSize -= i;
+                    var downloadedKb = startSize / 1024;
+                    var totalKb = data.Length / 1024;
+                    string txt = $"已下载{ downloadedKb}K/{ totalKb}K";
                     this.Dispatcher.Invoke(updateTxt1Delegate, DispatcherPriority.Background, new object[] { TextBlock.TextProperty, txt });
                     this.Dispatcher.Invoke(updatePbDelegate, DispatcherPriority.Background, new object[] { ProgressBar.ValueProperty, Convert.ToDouble(startSize) });
                 }
                 //开始写入文件流
                 FileStream fs = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write);
                 //写入
-                fs.Write(date, 0, date.Length);
+                fs.Write(data, 0, data.Length);
                 stream.Close(); sr.Close(); fs.Close(); fs.Dispose();
                 return true;
             }
@@ -130,7 +128,7 @@ namespace Update
                 txt4.Foreground = Brushes.White;
                 txt2.Foreground = Brushes.White;
 
-                flag = DeCompressFile(saveFilePath);
+                flag = DecompressFile(saveFilePath);
                 if (flag == false)
                 {
                     txt2.Text = "解压文件失败";
@@ -160,7 +158,7 @@ namespace Update
         /// 解压缩文件包
         /// </summary>
         /// <param name="zipFilePath">压缩文件位置</param>
-        private bool DeCompressFile(string zipFilePath)
+        private bool DecompressFile(string zipFilePath)
         {
             //判断压缩文件是否存在
             if (!File.Exists(zipFilePath))
@@ -170,13 +168,13 @@ namespace Update
             }
             try
             {
-                using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFilePath)))
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFilePath)))
                 {
-                    ZipEntry theEntry;
-                    while ((theEntry = s.GetNextEntry()) != null)
+                    ZipEntry entry;
+                    while ((entry = zipStream.GetNextEntry()) != null)
                     {
-                        string directoryName = Path.GetDirectoryName(theEntry.Name);
-                        string fileName = Path.GetFileName(theEntry.Name);
+                        string directoryName = Path.GetDirectoryName(entry.Name);
+                        string fileName = Path.GetFileName(entry.Name);
                         //生成解压目录
                         if (directoryName.Length > 0)
                         {
@@ -185,13 +183,13 @@ namespace Update
                         if (fileName != String.Empty)
                         {
                             //解压文件到指定的目录
-                            using (FileStream streamWriter = File.Create(ResolveEntryPath(Environment.CurrentDirectory, theEntry.Name)))
+                            using (FileStream streamWriter = File.Create(ResolveEntryPath(Environment.CurrentDirectory, entry.Name)))
                             {
                                 int size = 2048;
                                 byte[] data = new byte[2048];
                                 while (true)
                                 {
-                                    size = s.Read(data, 0, data.Length);
+                                    size = zipStream.Read(data, 0, data.Length);
                                     if (size > 0)
                                         streamWriter.Write(data, 0, size);
                                     else
