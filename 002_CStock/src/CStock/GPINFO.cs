@@ -5,6 +5,9 @@ namespace CStock
 {
 	/// <summary>
 	/// StkDLL.dll C 语言内部结构 GPINFO 的 CSharp 映射
+	/// Sequential layout with Pack=1 means field order and size must match the native GPINFO
+	/// exactly; inserting, removing or reordering any field shifts every later offset read from
+	/// the library.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Pack=1)]
 	public struct GPINFO
@@ -15,6 +18,8 @@ namespace CStock
 		public ushort time;  
 		/// <summary>
 		/// 标志
+		/// Char marshals as one byte under the default ANSI charset, so fmark, ftype and c each
+		/// take a single byte.
 		/// </summary>
 		public Char fmark;
 		/// <summary>
@@ -72,17 +77,8 @@ namespace CStock
 		/// 买卖总数
 		/// </summary>
 		public int   t2;   
-		/// <summary>
-		/// Sequential layout with Pack=1 means field order and size must match the native GPINFO
-		/// exactly; inserting, removing or reordering any field shifts every later offset read from
-		/// the library.
-		/// </summary>
 		public float mai4pan;
 		public float mai3pan;
-		/// <summary>
-		/// Char marshals as one byte under the default ANSI charset, so fmark, ftype and c each
-		/// take a single byte.
-		/// </summary>
 		public float xl;  // 流通盘  ( 暂存 )
 		/// <summary>
 		/// Keep c as the last field; the native record ends here and changing it alters the total
