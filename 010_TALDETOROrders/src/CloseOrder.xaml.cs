@@ -45,10 +45,10 @@ namespace TALDETOR.Orders
             try
             {
                 // "123.45" gives txtInt "123" and txtFloat ".45"; with no '.', txtFloat is empty.
-                var p = txt.Text.Split(new char[] { '.' });
+                var parts = txt.Text.Split(new char[] { '.' });
 
-                txtInt.Text = p[0];
-                txtFloat.Text = p.Length > 1 ? "." + p[1] : "";
+                txtInt.Text = parts[0];
+                txtFloat.Text = parts.Length > 1 ? "." + parts[1] : "";
             }
             catch
             {
@@ -62,14 +62,14 @@ namespace TALDETOR.Orders
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            NameValueCollection ps = new NameValueCollection();
-            ps.Add("RequestType", "closeorder");
-            ps.Add("OrderId", currentOrder.OrderID);
-            ps.Add("ClosePrice", currentOrder.LastClose);
+            NameValueCollection parameters = new NameValueCollection();
+            parameters.Add("RequestType", "closeorder");
+            parameters.Add("OrderId", currentOrder.OrderID);
+            parameters.Add("ClosePrice", currentOrder.LastClose);
             // Hiding OK while the request is pending blocks a second submit; each outcome below
             // shows it again.
             btnOk.Visibility = System.Windows.Visibility.Collapsed;
-            HttpHelper.DownloadStringAsync(ps, (s, ev) =>
+            HttpHelper.DownloadStringAsync(parameters, (s, ev) =>
             {
                 if (HttpHelper.ExceptionOccur(ev))
                 {
